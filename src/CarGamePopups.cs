@@ -188,7 +188,7 @@ public class CarGamePopups : MonoBehaviour {
 				hintBoard = hint_phone;
 						break;
 				case Rules.LoudMusic:
-						ruleText.text = "Do Not\nplay loud music\u0003\nwhile driving.\nIt distracts the driver.";
+						ruleText.text = "Do Not\nplay loud music\nwhile driving.\nIt distracts the driver.";
 				hintBoard = hint_loudMusic;
 						break;
 

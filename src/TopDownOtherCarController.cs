@@ -21,9 +21,8 @@ public class TopDownOtherCarController : MonoBehaviour
         // Ambulances always return to a fixed spawn point; other cars return to wherever they were
         // placed.
         startPos = rule == Rules.Ambulance ? new Vector3(-0.6f, ambulancePos, 0f) : transform.localPosition;
-        // Flips the sign on every enable, so a down-moving car reverses each time it is
-        // re-enabled.
-        speed = MovingDown ? -speed : speed;
+        // A down-moving car drives toward -y, however often it is enabled.
+        speed = MovingDown ? -Mathf.Abs(speed) : Mathf.Abs(speed);
     }
 
     // Update is called once per frame

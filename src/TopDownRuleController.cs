@@ -385,9 +385,9 @@ public class TopDownRuleController : MonoBehaviour
                             TopDownUIController.Instance.InfoScreen.ShowSpeedLimitEnd();
                             TopDownCarLevelController.Instance.PlayerCar.IsHighway = false;
 
-                            // Leaving the highway while in the outer lanes, Lane0 or Lane4, counts
+                            // Leaving the highway while in the outer lanes, Lane1 or Lane4, counts
                             // as a highway rule break.
-                            if (TopDownCarLevelController.Instance.PlayerCar.currentLane == Lane.Lane0 || TopDownCarLevelController.Instance.PlayerCar.currentLane == Lane.Lane4)
+                            if (TopDownCarLevelController.Instance.PlayerCar.currentLane == Lane.Lane1 || TopDownCarLevelController.Instance.PlayerCar.currentLane == Lane.Lane4)
                             {
                                 TopDownUIController.Instance.OnRuleBreak(Rule);
                             }

@@ -125,9 +125,11 @@ public class UIHandler : MonoBehaviour
                 StartCoroutine(show_CrossMark(showPopup_walkOnFootpath));
                 break;
             case Rules.DontPlayCloseToRoad:
+            case Rules.DoubleLineMarkingCrossing:
                 StartCoroutine(show_CrossMark(showPopup_dontPlayCloseToRoad));
                 break;
             case Rules.DontCrossBetweenParkedCars:
+            case Rules.WalkingAlongTheMainRoad:
                 StartCoroutine(show_CrossMark(showPopup_crossBetweenParkedCars));
                 break;
             case Rules.LightColorClothsAtNight:

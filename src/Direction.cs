@@ -1,0 +1,8 @@
+public enum Direction
+{
+    None,
+    Forward,
+    Back,
+    Left,
+    Right
+}

@@ -1,0 +1,96 @@
+// Stand-in for Unity's engine: built-in components with no engine behind them (renderers, animator, sound, camera, 2D colliders).
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class SpriteRenderer : Component
+	{
+		public Sprite sprite;
+		public bool flipX;
+		public Color color = Color.white;
+	}
+
+	public class Animator : Behaviour
+	{
+		public string lastTrigger;
+		public void SetTrigger(string name) { lastTrigger = name; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		double playingUntil = -1;
+		bool paused;
+		double pausedLeft;
+
+		// A started clip counts as playing for its length (a looping one, until stopped).
+		public bool isPlaying { get { return !paused && (playingUntil < 0 ? false : loop || Engine.time < playingUntil); } }
+		public AudioClip lastPlayed { get; private set; }
+
+		public void Play()
+		{
+			if (clip == null) return;
+			paused = false;
+			lastPlayed = clip;
+			playingUntil = Engine.time + clip.length;
+		}
+
+		public void PlayOneShot(AudioClip oneShot)
+		{
+			if (oneShot == null) return;
+			lastPlayed = oneShot;
+			playingUntil = System.Math.Max(playingUntil, Engine.time + oneShot.length);
+		}
+
+		public void Pause()
+		{
+			if (!isPlaying) return;
+			paused = true;
+			pausedLeft = playingUntil - Engine.time;
+		}
+
+		public void UnPause()
+		{
+			if (!paused) return;
+			paused = false;
+			playingUntil = Engine.time + pausedLeft;
+		}
+
+		public void Stop() { paused = false; playingUntil = -1; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 5f;
+
+		public static Camera main
+		{
+			get { return Engine.Live().Where(g => g.activeInHierarchy && g.CompareTag("MainCamera")).SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled); }
+		}
+	}
+
+	public class CanvasGroup : Component
+	{
+		public float alpha = 1f;
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+		internal virtual Vector2 Size { get { return Vector2.zero; } }
+
+		internal bool Overlaps(Collider2D other)
+		{
+			Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
+			return Mathf.Abs(a.x - b.x) * 2 < Size.x + other.Size.x && Mathf.Abs(a.y - b.y) * 2 < Size.y + other.Size.y;
+		}
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = Vector2.one;
+		internal override Vector2 Size { get { return size; } }
+	}
+}

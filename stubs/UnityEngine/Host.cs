@@ -1,0 +1,94 @@
+// Stand-in for the Unity player: what it does for a game (scenes, frames, a user's input), for the example and the tests.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+	public static class Host
+	{
+		public static Action<string> Log = Console.WriteLine;
+		public static bool QuitRequested { get; internal set; }
+
+		public static void RegisterScene(string name, int buildIndex, Action build) { Engine.scenes[name] = (buildIndex, build); }
+
+		public static void SetDataPath(string dir)
+		{
+			Application.persistentDataPath = dir;
+			PlayerPrefs.Reload();
+		}
+
+		public static void Reset()
+		{
+			Engine.Clear();
+			Input.Clear();
+			Time.timeScale = 1f;
+			Time.deltaTime = Time.time = 0;
+			QuitRequested = false;
+			PlayerPrefs.Reload();
+		}
+
+		public static void Step(float dt = 1f / 60f) { Engine.Step(dt); }
+
+		public static void Run(float seconds)
+		{
+			for (int i = (int)Math.Round(seconds * 60); i > 0 && !QuitRequested; i--) Step();
+		}
+
+		public static void Press(KeyCode key)
+		{
+			if (Input.held.Add(key)) Input.pressed.Add(key);
+		}
+
+		public static void Release(KeyCode key)
+		{
+			if (Input.held.Remove(key)) Input.released.Add(key);
+		}
+
+		public static void SetTouches(params Touch[] touches) { Input.nextTouches = touches; }
+		public static void SetMouse(Vector3 position) { Input.mousePosition = position; }
+
+		public static bool Click(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy) return false;
+			var button = go.GetComponent<Button>();
+			if (button != null && button.interactable && button.enabled)
+			{
+				button.onClick.Invoke();
+				return true;
+			}
+			var toggle = go.GetComponent<Toggle>();
+			if (toggle != null && toggle.interactable && toggle.enabled)
+			{
+				toggle.isOn = !toggle.isOn;
+				return true;
+			}
+			return false;
+		}
+
+		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData()); }
+		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData()); }
+
+		public static void Drag(GameObject go, Vector2 screenPoint)
+		{
+			var data = new PointerEventData { position = screenPoint };
+			foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+			SetMouse(screenPoint);
+			foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+			Step();
+			foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+		}
+
+		public static GameObject Prefab(string name)
+		{
+			var go = new GameObject(name);
+			go.prefab = true;
+			return go;
+		}
+
+		public static IReadOnlyDictionary<string, int> Prefs { get { return PlayerPrefs.Values; } }
+		public static IEnumerable<GameObject> Objects { get { return Engine.Live(); } }
+	}
+}
