@@ -82,7 +82,8 @@ public class BallBoyLevelConroller : MonoBehaviour
         // The rule shown depends on whether the area choice was already offered: after it, the hit
         // counts as crossing double line marking; before it, as walking along the main road.
         UIHandler.Instance.ShowPopup(chooseAreaShown ? Rules.DoubleLineMarkingCrossing : Rules.WalkingAlongTheMainRoad);
-        CancelInvoke("ShowChooseAreaPopup");
+        // Stops the walk that would offer the area choice under this popup.
+        StopAllCoroutines();
         // The boy and car are reset after the popup is raised so the scene is clean when play
         // resumes.
         BallBoy.IsPopupShown = true;

@@ -39,9 +39,6 @@ public class FinalCarLevelController : MonoBehaviour {
         HUD.Instance.deactivateGamepad();
 
         Car.StopMoving();
-        // Closing the failure popup runs OnRuleFailed, which resets the car and applies the
-        // penalty.
-        CarGamePopups.Instance.havaldarPopup_removed += OnRuleFailed;
     }
 
     public void OnSplashContinue()

@@ -16,6 +16,10 @@ public class LandingPage : MonoBehaviour
             go.SetActive(false);
         }
 
+        // The walking game's controller outlives its scenes; the other games must not find it.
+        if (Level1Controller.Instance != null)
+            Destroy(Level1Controller.Instance.gameObject);
+
         // -1 leaves the frame rate to the platform default.
         Application.targetFrameRate = -1;
     }

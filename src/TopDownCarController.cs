@@ -250,10 +250,11 @@ public class TopDownCarController : MonoBehaviour
 			}
 		}
 		// Each frame adds 0.0004, or 0.00044 on the highway, so reaching 0.15 takes about 375
-		// frames (341 on the highway). The last step can take the speed slightly above the cap.
+		// frames (341 on the highway). The last step stops at the cap, so full speed reads 100 and
+		// does not break the highway limit.
 		if (currentSpeed < speed * speedFactor && !isBraking && canMove && isAccelarating)
 		{
-			currentSpeed += (IsHighway ? (accelaration * 1.1f) : accelaration) * speedFactor;
+			currentSpeed = Mathf.Min(currentSpeed + (IsHighway ? (accelaration * 1.1f) : accelaration) * speedFactor, speed * speedFactor);
 		}
 		else
 		{

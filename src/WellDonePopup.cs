@@ -15,9 +15,6 @@ public class WellDonePopup : MonoBehaviour
         if(scoreUI != null) {
             switch (gameNum) {
                 case 1:
-                    // Clearing this means that callback_continue and a later OnEnable no longer
-                    // see the level-1 controller unless it is set again.
-                    Level1Controller.Instance  = null;
                     scoreUI.text = ScoreManager.Instance.getScore_game1().ToString();
                     break;
                 case 2:

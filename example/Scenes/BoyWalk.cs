@@ -19,6 +19,7 @@ static class BoyWalkScene
 		var ui = ClassicScene.UI();
 		var u = ui.transform;
 		Make.Add<Level1Controller>("Level1Controller");
+		Make.Add<PinchZoom>("PinchZoom");
 
 		var title = Make.Add<TitleScreen>("TitleScreen", u, false);
 		Make.Button("NextButton", title.transform).onClick.AddListener(title.callback_next);

@@ -28,8 +28,7 @@ static class CycleCarScene
 		quiz.text_no = Make.Obj("TextNo", quiz.transform);
 		ui.cycleRulesScreen = quiz.transform;
 
-		ui.popup_haveASafeBikeRide = Make.Obj("HaveSafeBikeRidePopup", u, false).transform;
-		ui.popup_haveASafeBikeRide.gameObject.AddComponent<HaveSafeBikeRidePopup>();
+		ui.popup_haveASafeBikeRide = Make.Add<HaveSafeBikeRidePopup>("HaveSafeBikeRidePopup", u, false).transform;
 
 		var slow = Make.Add<CycleSlowDownPopup>("CycleSlowDownPopup", u, false);
 		Parts(slow.transform, out slow.wrong, out slow.overlay, out slow.effectAnim, out slow.popup);

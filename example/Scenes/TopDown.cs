@@ -1,9 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-// Scene 6: the top-down car game. The road runs up the y axis: level 1 (town) to the first summary at 140,
-// level 2 (fog, overtaking, ambulance and highway, work ahead, broken-down car, old bridge, night) to 345,
-// level 3 (night signal) to the last summary at 400 and the finish at 410. Lanes: x -1.72, -0.6, 0.6, 1.72.
+// Scene 6: the top-down car game. The road runs up the y axis: level 1 (town: school, zebra, signal, phone, fog)
+// to the first summary at 135, level 2 (overtaking, the highway with the ambulance, work ahead and a broken-down
+// car, a soiled patch, the old bridge, night) to 345, level 3 (a night signal) to the last summary at 400 and the
+// finish at 410. Lanes: x -1.72, -0.6, 0.6, 1.72.
 static class TopDownScene
 {
 	static Transform road;
@@ -115,6 +116,8 @@ static class TopDownScene
 		tut.scrollRect = (RectTransform)tut.TextBoxReset.transform;
 		tut.Agree = Make.Add<Toggle>("Agree", terms);
 		tut.Disagree = Make.Add<Toggle>("Disagree", terms);
+		tut.Agree.onValueChanged.AddListener(on => tut.OnTermsResponse(true));
+		tut.Disagree.onValueChanged.AddListener(on => tut.OnTermsResponse(false));
 		tut.TermsWarningScreen = Page("TermsWarningScreen", tt, "You must agree to the terms to play.");
 		tut.TutorialScreen = Make.Add<Image>("TutorialScreen", tt, false).gameObject;
 		Make.Text("Text", tut.TutorialScreen.transform, "How to drive");
@@ -293,11 +296,18 @@ static class TopDownScene
 	{
 		var z = Make.Add<TopDownRuleController>(name, parent != null ? parent : road);
 		z.transform.position = new Vector3(x, y, 0);
-		z.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(w, 1);
+		Box(z, w, 1);
 		z.Rule = rule;
 		z.IsTriggerPoint = trigger;
 		z.Arg = arg;
 		return z;
+	}
+
+	static void Box(Component c, float w, float h)
+	{
+		var box = c.gameObject.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(w, h);
+		box.isTrigger = true;
 	}
 
 	// A timed zone (school, zebra, signal): entering starts a 3 s reward; reaching its check zone first is a break.
@@ -312,7 +322,7 @@ static class TopDownScene
 	{
 		var c = Make.Add<TopDownOtherCarController>(name, road, active);
 		c.transform.position = new Vector3(x, y, 0);
-		c.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 1);
+		Box(c, 0.5f, 1);
 		c.rule = rule;
 		c.arg = arg;
 		c.speed = speed;
@@ -324,7 +334,6 @@ static class TopDownScene
 	{
 		var p = Make.Add<PersonWalkController>(name, road);
 		p.transform.position = new Vector3(x, y, 0);
-		p.speed = 1f;
 		return p;
 	}
 
@@ -343,20 +352,20 @@ static class TopDownScene
 		road = Make.Obj("Road").transform;
 
 		// Level 1: the town.
-		Zone("Phone", Rules.TalkingOnPhone, 12);
-		Zone("Fog", Rules.FoggyRoad, 20);
-		Zone("School", Rules.SchoolAhead, 60, true);
-		Timed("SchoolSafe", Rules.SchoolAhead, 70, 78, false, 1);
-		level.schoolBoy1 = Walker("SchoolBoy", -2.5f, 74);
-		level.schoolGirl1 = Walker("SchoolGirl", -2.8f, 75);
-		Timed("Zebra", Rules.ZebraCrossing, 95, 103, true);
-		level.zebraCorsser1 = Walker("ZebraCrosser1", -2.5f, 103);
-		level.zebraCrosser2 = Walker("ZebraCrosser2", -3f, 103);
-		level.zebraCorsser3 = Walker("ZebraCrosser3", -3.5f, 103);
-		level.zebraCrosser4 = Walker("ZebraCrosser4", -4f, 103);
-		Timed("Signal", Rules.KnowYourSignal, 120, 128, true);
-		level.Signal = Signal("TopDownSignalControler", 128);
-		Zone("Summery1", Rules.Summery, 140, false, 1);
+		Zone("School", Rules.SchoolAhead, 30, true);
+		Timed("SchoolSafe", Rules.SchoolAhead, 40, 48, false, 1);
+		level.schoolBoy1 = Walker("SchoolBoy", -2.5f, 44);
+		level.schoolGirl1 = Walker("SchoolGirl", -2.8f, 45);
+		Timed("Zebra", Rules.ZebraCrossing, 65, 73, true);
+		level.zebraCorsser1 = Walker("ZebraCrosser1", -2.5f, 73);
+		level.zebraCrosser2 = Walker("ZebraCrosser2", -3f, 73);
+		level.zebraCorsser3 = Walker("ZebraCrosser3", -3.5f, 73);
+		level.zebraCrosser4 = Walker("ZebraCrosser4", -4f, 73);
+		Timed("Signal", Rules.KnowYourSignal, 90, 98, true);
+		level.Signal = Signal("TopDownSignalControler", 98);
+		Zone("Phone", Rules.TalkingOnPhone, 110);
+		Zone("Fog", Rules.FoggyRoad, 118);
+		Zone("Summery1", Rules.Summery, 135, false, 1);
 
 		// Level 2: overtaking, the highway with the ambulance, work ahead and a broken-down car, the old bridge.
 		Zone("Overtake", Rules.OvertakeSlowObject, 145, true);
@@ -368,7 +377,7 @@ static class TopDownScene
 		level.Ambulance = Car("Ambulance", Rules.Ambulance, 0, -0.6f, 153, 15, false, false);
 		var act = Make.Add<AmbulanceTrigger>("AmbulanceTrigger", level.Ambulance.transform);
 		act.transform.localPosition = new Vector3(0, 5, 0);
-		act.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 8);
+		Box(act, 0.8f, 8);
 		Zone("AmbulanceEnd", Rules.Ambulance, 215);
 		var work = Zone("WorkAhead", Rules.WorkAhead, 222, true);
 		Zone("WorkSpeed", Rules.WorkAhead, 228, false, 70, work.transform).IsSpeedTracker = true;
@@ -384,6 +393,8 @@ static class TopDownScene
 		Zone("YellowLine", Rules.HighwayYellow, 255, true);
 		Zone("YellowLineEnd", Rules.HighwayYellow, 270);
 		Zone("HighwayEnd", Rules.Highway, 280);
+		Zone("SoiledPatch", Rules.SlowDownOnSoiledPatch, 285, true);
+		Zone("SoiledPatchCheck", Rules.SlowDownOnSoiledPatch, 290);
 		Zone("BridgeAhead", Rules.OldBridgeAhead, 295);
 		Zone("Bridge", Rules.OldBridgeAhead, 300, true).IsSpeedTracker = true;
 		Zone("BridgeCars", Rules.OppMovingCar, 302, true, 1);

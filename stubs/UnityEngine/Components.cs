@@ -72,7 +72,8 @@ namespace UnityEngine
 
 	public class CanvasGroup : Component
 	{
-		public float alpha = 1f;
+		float value = 1f;
+		public float alpha { get { return value; } set { this.value = Mathf.Clamp01(value); } }
 	}
 
 	public class Collider2D : Behaviour

@@ -56,29 +56,36 @@ namespace UnityEngine
 			var button = go.GetComponent<Button>();
 			if (button != null && button.interactable && button.enabled)
 			{
-				button.onClick.Invoke();
+				Safely(button.onClick.Invoke);
 				return true;
 			}
 			var toggle = go.GetComponent<Toggle>();
 			if (toggle != null && toggle.interactable && toggle.enabled)
 			{
-				toggle.isOn = !toggle.isOn;
+				Safely(() => toggle.isOn = !toggle.isOn);
 				return true;
 			}
 			return false;
 		}
 
-		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData()); }
-		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData()); }
+		// As in Unity, an exception in a handler is logged and the game goes on.
+		static void Safely(Action handler)
+		{
+			try { handler(); }
+			catch (Exception e) { Debug.Log("Exception: " + e); }
+		}
+
+		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) Safely(() => h.OnPointerDown(new PointerEventData())); }
+		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) Safely(() => h.OnPointerUp(new PointerEventData())); }
 
 		public static void Drag(GameObject go, Vector2 screenPoint)
 		{
 			var data = new PointerEventData { position = screenPoint };
-			foreach (var h in go.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+			foreach (var h in go.GetComponents<IBeginDragHandler>()) Safely(() => h.OnBeginDrag(data));
 			SetMouse(screenPoint);
-			foreach (var h in go.GetComponents<IDragHandler>()) h.OnDrag(data);
+			foreach (var h in go.GetComponents<IDragHandler>()) Safely(() => h.OnDrag(data));
 			Step();
-			foreach (var h in go.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+			foreach (var h in go.GetComponents<IEndDragHandler>()) Safely(() => h.OnEndDrag(data));
 		}
 
 		public static GameObject Prefab(string name)

@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// J28-J31: the final car game (scene FinalCar), driven through the example's typed commands.
+[Collection("game")]
+public class FinalCarTests
+{
+	public FinalCarTests()
+	{
+		Commands.Start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+	}
+
+	static void Play(string lines)
+	{
+		foreach (var line in lines.Split('\n'))
+			Assert.Equal("", Commands.Run(line));
+	}
+
+	static GameObject Obj(string name) { return Host.Objects.First(o => o.name == name); }
+	static int Score { get { return ScoreManager.Instance.getScore_game3(); } }
+	static float Z { get { return Obj("PlayerCarController").transform.position.z; } }
+
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 3600 && !done(); i++)
+			Host.Step();
+		Assert.True(done());
+	}
+
+	// Play, the quiz all right, the tutorial, Board, Continue: the car drives from z 0 (score 140).
+	static void Drive()
+	{
+		Play("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
+			"click Button_right_3\nclick Button_right_4\nwait 8\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue");
+	}
+
+	// At the rule's hint, the brake held until the check gives the bonus.
+	static void Brake(string hint)
+	{
+		int score = Score;
+		Until(() => Obj(hint).activeSelf);
+		Play("down BrakeButton");
+		Until(() => Score == score + 100);
+		Play("up BrakeButton");
+	}
+
+	[Fact]
+	public void J28_QuizTutorialAndSeatBeltBeforeTheDrive()
+	{
+		Play("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
+		Assert.Equal(40, Score);
+		Play("wait 2.1");
+		Assert.True(Obj("TutorialFinalCar").activeSelf);
+		Play("wait 5");
+		Assert.False(Obj("TutorialFinalCar").activeSelf);
+		Assert.Equal(120, HUD.Instance.total_game_time_remaining);
+		Play("call ReachOffice5MinPopup callback_continue\nwait 0.2");
+		Assert.True(Obj("Wrong").activeSelf);
+		Play("wait 0.5");
+		Assert.True(Obj("Effect").activeSelf && !Obj("Popup").activeSelf);
+		Play("wait 1");
+		Assert.StartsWith("Always wear the\nseatbelt.", Obj("RuleText").GetComponent<Text>().text);
+		Play("click ContinueButton\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue\nwait 1");
+		Assert.Equal(140, Score);
+		Assert.True(Obj("BrakeButton").activeSelf && Obj("AcceleratorButton").activeSelf);
+		Assert.InRange(Z, 4.9f, 5.1f);
+	}
+
+	// Driving through the school check fails; Continue: 10 behind the hint, -10 once; then braking keeps it.
+	[Fact]
+	public void J29_SchoolRuleFailsFastThenKeptByBraking()
+	{
+		Drive();
+		Play("wait 4.5");
+		Assert.True(Obj("HintSchool").activeSelf);
+		Assert.StartsWith("School area", Obj("RuleText").GetComponent<Text>().text);
+		Play("wait 1.5");
+		Assert.True(Obj("Wrong").activeSelf && !Obj("HintSchool").activeSelf && !Obj("BrakeButton").activeSelf);
+		Play("wait 1.5");
+		Assert.True(Obj("Popup").activeSelf);
+		Play("click ContinueButton");
+		Assert.Equal(130, Score);
+		Assert.InRange(Z, 9f, 9.2f);
+		Brake("HintSchool");
+		Assert.Equal(230, Score);
+		Assert.False(Obj("CarGamePopups").activeSelf);
+	}
+
+	[Fact]
+	public void J30_SignalKeptOnlyByHoldingTheBrakeThroughTheCheck()
+	{
+		Drive();
+		Brake("HintSchool");
+		Until(() => Obj("HintSignal").activeSelf);
+		Play("down BrakeButton\nwait 1\nup BrakeButton\nwait 2.1");
+		Assert.True(Obj("Wrong").activeSelf);
+		Play("wait 1.5\nclick ContinueButton");
+		Assert.Equal(230, Score);
+		Brake("HintSignal");
+		Assert.Equal(330, Score);
+	}
+
+	[Fact]
+	public void J31_PhoneAndMusicBoardsThenTheLevelEnds()
+	{
+		Drive();
+		foreach (var hint in new[] { "HintSchool", "HintSignal", "HintShop", "HintZebraCrossing" })
+			Brake(hint);
+		Until(() => Obj("HintPhone").activeSelf);
+		Play("click PhoneYesButton\nwait 1.6\nclick ContinueButton");
+		Assert.Equal(530, Score);
+		Until(() => Obj("HintPhone").activeSelf);
+		Play("click PhoneNoButton");
+		Until(() => Score == 630);
+		Until(() => Obj("HintLoudMusic").activeSelf);
+		Play("click MusicNoButton");
+		Until(() => Obj("WellDonePopup").activeSelf);
+		Assert.Equal("630", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
+		int time = HUD.Instance.total_game_time_remaining;
+		float z = Z;
+		Play("wait 2");
+		Assert.False(Obj("BrakeButton").activeSelf || Obj("AcceleratorButton").activeSelf);
+		Assert.Equal(z, Z);
+		Assert.Equal(time, HUD.Instance.total_game_time_remaining);
+	}
+
+	// Braking outside a rule window leaves the car at speed; braking never keeps the phone rule.
+	[Fact]
+	public void BrakingOutsideAWindowOrOnThePhoneDoesNotKeepARule()
+	{
+		Drive();
+		Play("down BrakeButton\nwait 2\nup BrakeButton");
+		Assert.InRange(Z, 9.9f, 10.1f);
+		foreach (var hint in new[] { "HintSchool", "HintSignal", "HintShop", "HintZebraCrossing" })
+			Brake(hint);
+		Until(() => Obj("HintPhone").activeSelf);
+		Play("down BrakeButton");
+		Until(() => Obj("Wrong").activeSelf);
+		Assert.Equal(540, Score);
+	}
+
+	// signalCompleteEvent runs its listeners, then checks the current rule: braked at the school, kept.
+	[Fact]
+	public void SignalEventRunsListenersAndTheRuleCheck()
+	{
+		Drive();
+		bool heard = false;
+		SignalEvent.Instance.signalComplete += () => heard = true;
+		Until(() => Obj("HintSchool").activeSelf);
+		Play("down BrakeButton\ncall SignalEvent signalCompleteEvent");
+		Assert.True(heard);
+		Assert.Equal(240, Score);
+	}
+}

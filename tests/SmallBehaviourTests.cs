@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using Assets.UltimateIsometricToolkit.Scripts.Core;
+using UltimateIsometricToolkit.physics;
+using UnityEngine;
+using Xunit;
+
+// J42 (the DOTween scripts) and J43 (the small behaviours).
+public class SmallBehaviourTests
+{
+	public SmallBehaviourTests()
+	{
+		Commands.Start(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString()));
+	}
+
+	static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True((expected - actual).magnitude < 0.1f, "expected " + expected + " but was " + actual);
+	}
+
+	[Fact]
+	public void J42_BasicsMovesBothCubesThereAndBackForever()
+	{
+		var a = new GameObject("CubeA").transform;
+		var b = new GameObject("CubeB").transform;
+		a.position = new Vector3(1, 0, 0);
+		var basics = new GameObject("Basics").AddComponent<Basics>();
+		basics.cubeA = a;
+		basics.cubeB = b;
+		Host.Run(1.05f);
+		Near(new Vector3(-1, 2, 0), a.position);
+		Near(new Vector3(-2, 2, 0), b.position);
+		Host.Run(1);
+		Near(new Vector3(1, 0, 0), a.position);
+		Near(Vector3.zero, b.position);
+		Host.Run(1);
+		Near(new Vector3(-2, 2, 0), b.position);
+	}
+
+	[Fact]
+	public void J42_SequencesMovesTurnsAndScalesItsTargetIn2Seconds()
+	{
+		var target = new GameObject("Target").transform;
+		new GameObject("Sequences").AddComponent<Sequences>().target = target;
+		Host.Run(2);
+		Near(new Vector3(4, 2, 0), target.position);
+		Assert.InRange(target.localScale.y, 0.19f, 0.25f);
+		Assert.InRange(target.rotation.eulerAngles.y, 134f, 136f);
+		Host.Run(2);
+		Near(Vector3.zero, target.position);
+		Assert.InRange(target.localScale.y, 0.95f, 1f);
+	}
+
+	[Fact]
+	public void J43_PinchZoomAndTutorialKeysInTheWalkingGame()
+	{
+		Commands.Run("load BoyWalk");
+		float size = Camera.main.orthographicSize;
+		Host.SetTouches(
+			new Touch { position = new Vector2(150, 500), deltaPosition = new Vector2(50, 0), phase = TouchPhase.Moved },
+			new Touch { position = new Vector2(250, 500), deltaPosition = new Vector2(-50, 0), phase = TouchPhase.Moved });
+		Host.Step();
+		Assert.Equal(size + 5, Camera.main.orthographicSize, 3);
+
+		Commands.Run("call Level1Controller OnRuleComplete");
+		Host.Step();
+		var tutorial = GameObject.Find("TutorialBoyWalk").GetComponent<KidTutorial>();
+		Assert.All(tutorial.appKeys, key => Assert.True(key.activeSelf));
+		Assert.False(tutorial.keyboardKey.activeSelf);
+	}
+
+	[Fact]
+	public void J43_TestFlagsThePlayersCollisionAndTheBubblePulses()
+	{
+		var wall = new GameObject("Wall");
+		wall.AddComponent<IsoTransform>();
+		wall.AddComponent<IsoBoxCollider>();
+		var test = wall.AddComponent<Test>();
+		var player = new GameObject("Player") { tag = "Player" };
+		player.AddComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
+		player.AddComponent<IsoBoxCollider>();
+		Host.Step();
+		Assert.False(test.IsCollided);
+		player.GetComponent<IsoTransform>().Position = Vector3.zero;
+		Host.Step();
+		Assert.True(test.IsCollided);
+		player.GetComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
+		Host.Step();
+		Assert.False(test.IsCollided);
+
+		Commands.Run("load CycleCar");
+		Commands.Run("call UIHandler showPopup_CyclePuzzle");
+		Host.Step();
+		var bubble = GameObject.Find("Piece1").GetComponent<UIBubble>();
+		bubble.activate();
+		Host.Run(0.2f);
+		Assert.True(bubble.transform.localScale.x > 1.05f);
+		bubble.deactivate();
+		Assert.Equal(1f, bubble.transform.localScale.x);
+	}
+}
