@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -85,8 +84,7 @@ public static class Commands
 				var type = m.GetParameters()[0].ParameterType;
 				args = new[] { type.IsEnum ? Enum.Parse(type, arg) : Convert.ChangeType(arg, type) };
 			}
-			try { m.Invoke(script, args); }
-			catch (TargetInvocationException e) { Debug.Log("Exception in " + method + ": " + e.InnerException); }
+			Host.Send(() => m.Invoke(script, args));
 			return "";
 		}
 		return target.name + " has no public method " + method;

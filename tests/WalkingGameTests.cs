@@ -56,6 +56,15 @@ public class WalkingGameTests
 		Walk("UpArrow", 2);
 	}
 
+	// On over the signal once it is green, to the zebra-ahead point (25, 0, 0).
+	static void ToSouthSide()
+	{
+		ToSignal();
+		Walk("RightArrow", 0.4f);
+		Run("wait 3.1");
+		Walk("RightArrow", 1.6f);
+	}
+
 	[Fact]
 	public void J9_PlayNextQuizTutorialAndStartPopupStartTheLevel()
 	{
@@ -176,10 +185,7 @@ public class WalkingGameTests
 	[Fact]
 	public void J15_OffTheZebraShowsItsPopupAndBlocksWalkingIdTwoPutsTheBoyBack()
 	{
-		ToSignal();
-		Walk("RightArrow", 0.4f);
-		Run("wait 3.1");
-		Walk("RightArrow", 1.6f);
+		ToSouthSide();
 		Walk("UpArrow", 1.2f);
 		Walk("LeftArrow", 0.4f);
 		At(25, 0);
@@ -216,10 +222,7 @@ public class WalkingGameTests
 	{
 		Quiz();
 		Run("wait 6.1", "call Level1StartPopup callback_continue");
-		ToSignal();
-		Walk("RightArrow", 0.4f);
-		Run("wait 3.1");
-		Walk("RightArrow", 1.6f);
+		ToSouthSide();
 		Walk("UpArrow", 2);
 		Walk("LeftArrow", 2);
 		Assert.True(On("WellDoneContinuePopup"));

@@ -267,12 +267,7 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			Time.time = (float)time;
 			Input.NextFrame();
-			foreach (var mb in behaviours.ToList())
-				if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
-				{
-					mb.started = true;
-					Call(mb, "Start");
-				}
+			Starts();
 			Triggers();
 			foreach (var mb in behaviours.ToList())
 				if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, "Update");
@@ -297,6 +292,16 @@ namespace UnityEngine
 			}
 			behaviours.RemoveAll(b => b.destroyed);
 			objects.RemoveAll(g => g.destroyed);
+		}
+
+		internal static void Starts()
+		{
+			foreach (var mb in behaviours.ToList())
+				if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+				{
+					mb.started = true;
+					Call(mb, "Start");
+				}
 		}
 
 		static void Triggers()

@@ -56,36 +56,39 @@ namespace UnityEngine
 			var button = go.GetComponent<Button>();
 			if (button != null && button.interactable && button.enabled)
 			{
-				Safely(button.onClick.Invoke);
+				Send(button.onClick.Invoke);
 				return true;
 			}
 			var toggle = go.GetComponent<Toggle>();
 			if (toggle != null && toggle.interactable && toggle.enabled)
 			{
-				Safely(() => toggle.isOn = !toggle.isOn);
+				Send(() => toggle.isOn = !toggle.isOn);
 				return true;
 			}
 			return false;
 		}
 
-		// As in Unity, an exception in a handler is logged and the game goes on.
-		static void Safely(Action handler)
+		// A user's input reaches scripts after their Start, as Unity's event system does in a frame; an exception
+		// in a handler is logged and the game goes on.
+		public static void Send(Action handler)
 		{
+			Engine.Starts();
 			try { handler(); }
-			catch (Exception e) { Debug.Log("Exception: " + e); }
+			catch (Exception e) { Debug.Log("Exception: " + (e is System.Reflection.TargetInvocationException ? e.InnerException : e)); }
 		}
 
-		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) Safely(() => h.OnPointerDown(new PointerEventData())); }
-		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) Safely(() => h.OnPointerUp(new PointerEventData())); }
+		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) Send(() => h.OnPointerDown(new PointerEventData())); }
+		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) Send(() => h.OnPointerUp(new PointerEventData())); }
 
 		public static void Drag(GameObject go, Vector2 screenPoint)
 		{
 			var data = new PointerEventData { position = screenPoint };
-			foreach (var h in go.GetComponents<IBeginDragHandler>()) Safely(() => h.OnBeginDrag(data));
+			foreach (var h in go.GetComponents<IBeginDragHandler>()) Send(() => h.OnBeginDrag(data));
 			SetMouse(screenPoint);
-			foreach (var h in go.GetComponents<IDragHandler>()) Safely(() => h.OnDrag(data));
+			foreach (var h in go.GetComponents<IDragHandler>()) Send(() => h.OnDrag(data));
 			Step();
-			foreach (var h in go.GetComponents<IEndDragHandler>()) Safely(() => h.OnEndDrag(data));
+			foreach (var h in go.GetComponents<IEndDragHandler>()) Send(() => h.OnEndDrag(data));
+			Step();
 		}
 
 		public static GameObject Prefab(string name)
