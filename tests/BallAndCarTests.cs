@@ -5,14 +5,9 @@ using static WalkingGameTests;
 
 // The walking game's parts 2 and 3 (scenes BoyWithBall and Car), jobs J19-J21, reached as in the game with the
 // walking controller kept from BoyWalk. Layouts in example/Scenes/BoyWithBall.cs and Car.cs.
-[Collection("game")]
-public class BallAndCarTests
+public class BallAndCarTests : GameTest
 {
-	public BallAndCarTests()
-	{
-		Commands.Start(Directory.CreateTempSubdirectory().FullName);
-		Run("load BoyWalk", "wait 0.1");
-	}
+	public BallAndCarTests() : base("load BoyWalk", "wait 0.1") { }
 
 	static Vector3 Boy { get { return BallBoyLevelConroller.Instance.BallBoy.currentPosition; } }
 	static Vector3 Car { get { return BallBoyLevelConroller.Instance.Car.currentPosition; } }

@@ -6,21 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // J22-J27: the cycle and car game (scene CycleCar), played through the example's typed commands.
-[Collection("game")]
-public class CycleCarTests
+public class CycleCarTests : GameTest
 {
-	public CycleCarTests()
-	{
-		Commands.Start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-	}
-
-	static void Play(string lines)
-	{
-		foreach (var line in lines.Split('\n'))
-			Assert.Equal("", Commands.Run(line));
-	}
-
-	static GameObject Obj(string name) { return Host.Objects.First(o => o.name == name); }
 	static bool Shown(string popup) { return Obj(popup).transform.Find("Popup").gameObject.activeInHierarchy; }
 	static Text Target(int n) { return Host.Objects.Last(o => o.name == "Piece" + n).GetComponent<Text>(); }
 	static int Score { get { return ScoreManager.Instance.getScore_game2(); } }
@@ -29,24 +16,24 @@ public class CycleCarTests
 	// Play, the quiz all right, the tutorial, Continue: the cycle rides from z 0.
 	static void Ride()
 	{
-		Play("load CycleCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
+		Run("load CycleCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
 			"click Button_right_3\nclick Button_right_4\nwait 7\ncall HaveSafeBikeRidePopup callback_continue");
 	}
 
 	[Fact]
 	public void J22_QuizTutorialAndSafeRidePopupStartTheRide()
 	{
-		Play("load CycleCar\nwait 1");
+		Run("load CycleCar\nwait 1");
 		Assert.Equal("02:00", Obj("TimerText").GetComponent<Text>().text);
-		Play("call SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
+		Run("call SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
 		Assert.Equal(40, Score);
-		Play("wait 2.1");
+		Run("wait 2.1");
 		Assert.Equal("wellDoneAfterRules", AudioHandler.Instance.audioSource_effects.lastPlayed.name);
 		Assert.False(Obj("CycleRuleScreen").activeSelf);
 		Assert.True(Obj("TutorialCycle").activeSelf);
-		Play("wait 4");
+		Run("wait 4");
 		Assert.False(Obj("TutorialCycle").activeSelf);
-		Play("call HaveSafeBikeRidePopup callback_continue\nwait 2");
+		Run("call HaveSafeBikeRidePopup callback_continue\nwait 2");
 		Assert.Equal("01:58", Obj("TimerText").GetComponent<Text>().text);
 		Assert.True(Obj("BrakeButton").activeSelf && Obj("AcceleratorButton").activeSelf);
 		Assert.InRange(Z, 9.9f, 10.1f);
@@ -56,18 +43,18 @@ public class CycleCarTests
 	public void J23_FastThroughTheIntersectionStopsWithSlowDownPopup()
 	{
 		Ride();
-		Play("wait 9");
+		Run("wait 9");
 		Assert.Equal("Slow down on Intersection.", Obj("NotificationText").GetComponent<Text>().text);
 		Assert.True(Obj("NotificationText").transform.localScale.x > 0);
-		Play("wait 1.5");
+		Run("wait 1.5");
 		Assert.True(Obj("CrossMark").activeSelf);
 		float stop = Z;
-		Play("wait 2");
+		Run("wait 2");
 		Assert.Equal(stop, Z);
 		Assert.Equal(Vector3.zero, Obj("NotificationText").transform.localScale);
 		Assert.True(Shown("CycleSlowDownPopup"));
 		Assert.StartsWith("Slowdown at intersections!", Obj("Message").GetComponent<Text>().text);
-		Play("call CycleSlowDownPopup callback_continue\nwait 1");
+		Run("call CycleSlowDownPopup callback_continue\nwait 1");
 		Assert.Equal(30, Score);
 		Assert.True(Z > stop + 4);
 	}
@@ -79,15 +66,15 @@ public class CycleCarTests
 		foreach (var p in new[] { "KeepLeft CycleKeepLeftPopup", "RideInCycleLane RideInCycleLanePopup", "MainTainSafeDistance CycleSafeDistancePopup" })
 		{
 			var w = p.Split(' ');
-			Play("call UIHandler ShowPopup " + w[0] + "\nwait 2.6");
+			Run("call UIHandler ShowPopup " + w[0] + "\nwait 2.6");
 			Assert.True(Shown(w[1]));
-			Play("call " + w[1] + " callback_continue");
+			Run("call " + w[1] + " callback_continue");
 			Assert.False(Obj(w[1]).activeSelf);
 		}
 		Assert.Equal(10, Score);
 		Assert.False(UIHandler.Instance.PopupShown);
 		float z = Z;
-		Play("wait 1");
+		Run("wait 1");
 		Assert.True(Z > z + 4);
 	}
 
@@ -95,20 +82,20 @@ public class CycleCarTests
 	public void J25_PhoneAndLoudMusicAnswers()
 	{
 		Ride();
-		Play("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_accept");
+		Run("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_accept");
 		Assert.StartsWith("Do Not\nuse cell phones", Obj("Title").GetComponent<Text>().text);
 		float z = Z;
-		Play("wait 1\ncall CaughtByPolicePopup callback_continue");
+		Run("wait 1\ncall CaughtByPolicePopup callback_continue");
 		Assert.Equal(z, Z);
 		Assert.Equal(30, Score);
-		Play("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_decline");
+		Run("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_decline");
 		Assert.Equal(130, Score);
-		Play("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.1\nwait 1.4");
+		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.1\nwait 1.4");
 		Assert.Equal(130, Score);
-		Play("wait 0.2");
+		Run("wait 0.2");
 		Assert.Equal(230, Score);
 		Assert.False(Obj("LoudMusicPopup").activeSelf);
-		Play("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 1.6");
+		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 1.6");
 		Assert.True(Obj("CaughtByPolicePopup").activeSelf);
 		Assert.StartsWith("Do Not\nplay loud music", Obj("Title").GetComponent<Text>().text);
 	}
@@ -116,13 +103,13 @@ public class CycleCarTests
 	[Fact]
 	public void J26_BubblesOnTheirTargetsRevealTextAndCloseThePuzzle()
 	{
-		Play("load CycleCar\nwait 1\ncall UIHandler showPopup_CyclePuzzle\nwait 0.1");
+		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_CyclePuzzle\nwait 0.1");
 		bool completed = false;
 		CyclePuzzle.Instance.PuzzleGameCompleted += () => completed = true;
-		Play("drag Piece1 100 1200");
+		Run("drag Piece1 100 1200");
 		Assert.True(Target(1).enabled);
 		for (int n = 2; n <= 9; n++)
-			Play("drag Piece" + n + " " + 100 * n + " 1200");
+			Run("drag Piece" + n + " " + 100 * n + " 1200");
 		Assert.True(completed);
 		Assert.False(Obj("CyclePuzzle").activeSelf);
 	}
@@ -131,17 +118,17 @@ public class CycleCarTests
 	public void J27_FinishShowsWellDoneWithTheScoreAndNextLoadsFinalCar()
 	{
 		Ride();
-		Play("wait 12.5\ncall CycleSlowDownPopup callback_continue\nwait 9\ncall CycleSlowDownPopup callback_continue\nwait 7");
+		Run("wait 12.5\ncall CycleSlowDownPopup callback_continue\nwait 9\ncall CycleSlowDownPopup callback_continue\nwait 7");
 		Assert.True(Obj("WellDonePopup").activeSelf);
 		Assert.Equal("120", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
 		Assert.Equal("wellDoneOnGameCompletion_car", AudioHandler.Instance.audioSource_effects.lastPlayed.name);
 		Assert.False(Obj("BrakeButton").activeSelf);
 		string time = Obj("TimerText").GetComponent<Text>().text;
 		float z = Z;
-		Play("wait 2");
+		Run("wait 2");
 		Assert.Equal(time, Obj("TimerText").GetComponent<Text>().text);
 		Assert.Equal(z, Z);
-		Play("click ContinueButton\nwait 0.1");
+		Run("click ContinueButton\nwait 0.1");
 		Assert.Equal("FinalCar", SceneManager.GetActiveScene().name);
 	}
 
@@ -150,9 +137,9 @@ public class CycleCarTests
 	public void SlowDownMessageFollowsTheRuleAndBrakingPasses()
 	{
 		Ride();
-		Play("wait 8\ndown BrakeButton\nwait 6");
+		Run("wait 8\ndown BrakeButton\nwait 6");
 		Assert.False(Obj("CrossMark").activeSelf || Obj("CycleSlowDownPopup").activeSelf);
-		Play("up BrakeButton\nwait 8.5");
+		Run("up BrakeButton\nwait 8.5");
 		Assert.Equal(140, Score);
 		Assert.True(Shown("CycleSlowDownPopup"));
 		Assert.StartsWith("Slowdown at zebra crossing!", Obj("Message").GetComponent<Text>().text);
@@ -162,12 +149,12 @@ public class CycleCarTests
 	[Fact]
 	public void MusicSliderThresholdsAndOneAnswerPerShowing()
 	{
-		Play("load CycleCar\nwait 1\ncall UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.2\nwait 2\ncall VolumeSlider set_value 0.8\nwait 2");
+		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.2\nwait 2\ncall VolumeSlider set_value 0.8\nwait 2");
 		Assert.True(Obj("LoudMusicPopup").activeSelf);
-		Play("call VolumeSlider set_value 0.1\ncall VolumeSlider set_value 0.9\nwait 2");
+		Run("call VolumeSlider set_value 0.1\ncall VolumeSlider set_value 0.9\nwait 2");
 		Assert.Equal(100, Score);
 		Assert.False(Obj("LoudMusicPopup").activeSelf || Obj("CaughtByPolicePopup").activeSelf);
-		Play("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 2");
+		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 2");
 		Assert.True(Obj("CaughtByPolicePopup").activeSelf);
 	}
 
@@ -175,17 +162,17 @@ public class CycleCarTests
 	[Fact]
 	public void PuzzleCountsEachPieceOnce()
 	{
-		Play("load CycleCar\nwait 1\ncall UIHandler showPopup_CyclePuzzle\nwait 0.1");
+		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_CyclePuzzle\nwait 0.1");
 		var start = Obj("Piece2").transform.position;
-		Play("drag Piece2 300 1200\nwait 0.1");
+		Run("drag Piece2 300 1200\nwait 0.1");
 		Assert.Equal(start, Obj("Piece2").transform.position);
 		Assert.False(Target(3).enabled);
-		Play("drag Piece1 100 1200\nwait 0.1\ndrag Piece1 100 1200\nwait 0.1");
+		Run("drag Piece1 100 1200\nwait 0.1\ndrag Piece1 100 1200\nwait 0.1");
 		for (int n = 2; n <= 8; n++)
-			Play("drag Piece" + n + " " + 100 * n + " 1200");
-		Play("wait 0.1");
+			Run("drag Piece" + n + " " + 100 * n + " 1200");
+		Run("wait 0.1");
 		Assert.True(Obj("CyclePuzzle").activeSelf);
-		Play("drag Piece9 900 1200");
+		Run("drag Piece9 900 1200");
 		Assert.False(Obj("CyclePuzzle").activeSelf);
 	}
 }

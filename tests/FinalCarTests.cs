@@ -6,35 +6,15 @@ using UnityEngine.UI;
 using Xunit;
 
 // J28-J31: the final car game (scene FinalCar), driven through the example's typed commands.
-[Collection("game")]
-public class FinalCarTests
+public class FinalCarTests : GameTest
 {
-	public FinalCarTests()
-	{
-		Commands.Start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
-	}
-
-	static void Play(string lines)
-	{
-		foreach (var line in lines.Split('\n'))
-			Assert.Equal("", Commands.Run(line));
-	}
-
-	static GameObject Obj(string name) { return Host.Objects.First(o => o.name == name); }
 	static int Score { get { return ScoreManager.Instance.getScore_game3(); } }
 	static float Z { get { return Obj("PlayerCarController").transform.position.z; } }
-
-	static void Until(Func<bool> done)
-	{
-		for (int i = 0; i < 3600 && !done(); i++)
-			Host.Step();
-		Assert.True(done());
-	}
 
 	// Play, the quiz all right, the tutorial, Board, Continue: the car drives from z 0 (score 140).
 	static void Drive()
 	{
-		Play("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
+		Run("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
 			"click Button_right_3\nclick Button_right_4\nwait 8\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue");
 	}
 
@@ -43,28 +23,28 @@ public class FinalCarTests
 	{
 		int score = Score;
 		Until(() => Obj(hint).activeSelf);
-		Play("down BrakeButton");
+		Run("down BrakeButton");
 		Until(() => Score == score + 100);
-		Play("up BrakeButton");
+		Run("up BrakeButton");
 	}
 
 	[Fact]
 	public void J28_QuizTutorialAndSeatBeltBeforeTheDrive()
 	{
-		Play("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
+		Run("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
 		Assert.Equal(40, Score);
-		Play("wait 2.1");
+		Run("wait 2.1");
 		Assert.True(Obj("TutorialFinalCar").activeSelf);
-		Play("wait 5");
+		Run("wait 5");
 		Assert.False(Obj("TutorialFinalCar").activeSelf);
 		Assert.Equal(120, HUD.Instance.total_game_time_remaining);
-		Play("call ReachOffice5MinPopup callback_continue\nwait 0.2");
+		Run("call ReachOffice5MinPopup callback_continue\nwait 0.2");
 		Assert.True(Obj("Wrong").activeSelf);
-		Play("wait 0.5");
+		Run("wait 0.5");
 		Assert.True(Obj("Effect").activeSelf && !Obj("Popup").activeSelf);
-		Play("wait 1");
+		Run("wait 1");
 		Assert.StartsWith("Always wear the\nseatbelt.", Obj("RuleText").GetComponent<Text>().text);
-		Play("click ContinueButton\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue\nwait 1");
+		Run("click ContinueButton\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue\nwait 1");
 		Assert.Equal(140, Score);
 		Assert.True(Obj("BrakeButton").activeSelf && Obj("AcceleratorButton").activeSelf);
 		Assert.InRange(Z, 4.9f, 5.1f);
@@ -75,14 +55,14 @@ public class FinalCarTests
 	public void J29_SchoolRuleFailsFastThenKeptByBraking()
 	{
 		Drive();
-		Play("wait 4.5");
+		Run("wait 4.5");
 		Assert.True(Obj("HintSchool").activeSelf);
 		Assert.StartsWith("School area", Obj("RuleText").GetComponent<Text>().text);
-		Play("wait 1.5");
+		Run("wait 1.5");
 		Assert.True(Obj("Wrong").activeSelf && !Obj("HintSchool").activeSelf && !Obj("BrakeButton").activeSelf);
-		Play("wait 1.5");
+		Run("wait 1.5");
 		Assert.True(Obj("Popup").activeSelf);
-		Play("click ContinueButton");
+		Run("click ContinueButton");
 		Assert.Equal(130, Score);
 		Assert.InRange(Z, 9f, 9.2f);
 		Brake("HintSchool");
@@ -96,9 +76,9 @@ public class FinalCarTests
 		Drive();
 		Brake("HintSchool");
 		Until(() => Obj("HintSignal").activeSelf);
-		Play("down BrakeButton\nwait 1\nup BrakeButton\nwait 2.1");
+		Run("down BrakeButton\nwait 1\nup BrakeButton\nwait 2.1");
 		Assert.True(Obj("Wrong").activeSelf);
-		Play("wait 1.5\nclick ContinueButton");
+		Run("wait 1.5\nclick ContinueButton");
 		Assert.Equal(230, Score);
 		Brake("HintSignal");
 		Assert.Equal(330, Score);
@@ -111,18 +91,18 @@ public class FinalCarTests
 		foreach (var hint in new[] { "HintSchool", "HintSignal", "HintShop", "HintZebraCrossing" })
 			Brake(hint);
 		Until(() => Obj("HintPhone").activeSelf);
-		Play("click PhoneYesButton\nwait 1.6\nclick ContinueButton");
+		Run("click PhoneYesButton\nwait 1.6\nclick ContinueButton");
 		Assert.Equal(530, Score);
 		Until(() => Obj("HintPhone").activeSelf);
-		Play("click PhoneNoButton");
+		Run("click PhoneNoButton");
 		Until(() => Score == 630);
 		Until(() => Obj("HintLoudMusic").activeSelf);
-		Play("click MusicNoButton");
+		Run("click MusicNoButton");
 		Until(() => Obj("WellDonePopup").activeSelf);
 		Assert.Equal("630", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
 		int time = HUD.Instance.total_game_time_remaining;
 		float z = Z;
-		Play("wait 2");
+		Run("wait 2");
 		Assert.False(Obj("BrakeButton").activeSelf || Obj("AcceleratorButton").activeSelf);
 		Assert.Equal(z, Z);
 		Assert.Equal(time, HUD.Instance.total_game_time_remaining);
@@ -133,12 +113,12 @@ public class FinalCarTests
 	public void BrakingOutsideAWindowOrOnThePhoneDoesNotKeepARule()
 	{
 		Drive();
-		Play("down BrakeButton\nwait 2\nup BrakeButton");
+		Run("down BrakeButton\nwait 2\nup BrakeButton");
 		Assert.InRange(Z, 9.9f, 10.1f);
 		foreach (var hint in new[] { "HintSchool", "HintSignal", "HintShop", "HintZebraCrossing" })
 			Brake(hint);
 		Until(() => Obj("HintPhone").activeSelf);
-		Play("down BrakeButton");
+		Run("down BrakeButton");
 		Until(() => Obj("Wrong").activeSelf);
 		Assert.Equal(540, Score);
 	}
@@ -151,7 +131,7 @@ public class FinalCarTests
 		bool heard = false;
 		SignalEvent.Instance.signalComplete += () => heard = true;
 		Until(() => Obj("HintSchool").activeSelf);
-		Play("down BrakeButton\ncall SignalEvent signalCompleteEvent");
+		Run("down BrakeButton\ncall SignalEvent signalCompleteEvent");
 		Assert.True(heard);
 		Assert.Equal(240, Score);
 	}

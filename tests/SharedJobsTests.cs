@@ -7,15 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // J1-J8: the landing page and the pieces every classic scene shares (quit, splash, HUD, sounds, scores), the leaderboard.
-[Collection("game")]
-public class SharedJobsTests
+public class SharedJobsTests : GameTest
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-	public SharedJobsTests() { Commands.Start(dir); }
-
-	static void Run(string line) { Assert.Equal("", Commands.Run(line)); }
-	static GameObject Obj(string name) { return Host.Objects.First(g => g.name == name); }
 	static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
 	static string Scene() { return SceneManager.GetActiveScene().name; }
 	static AudioSource Fx { get { return AudioHandler.Instance.audioSource_effects; } }
@@ -124,7 +117,7 @@ public class SharedJobsTests
 		Run("call ScoreManager reduceScore_game2 10");
 		Run("call ScoreManager addScore_game1 5");
 		Assert.Equal("20", Text("ScoreText"));
-		Commands.Start(dir);
+		Commands.Start(dataPath);
 		Assert.Equal(5, ScoreManager.Instance.getScore_game1());
 		Assert.Equal(20, ScoreManager.Instance.getScore_game2());
 		Run("call ScoreManager resetScores");
@@ -171,7 +164,7 @@ public class SharedJobsTests
 		Run("call LeaderboardScript callback_showLeaderboard");
 		Host.Log = System.Console.WriteLine;
 		Assert.NotEmpty(lines);
-		Commands.Start(dir);
+		Commands.Start(dataPath);
 		Run("load TopDown");
 		Run("wait 0.1");
 		Run("call LeaderboardScript callback_postScoreToLeaderboard");

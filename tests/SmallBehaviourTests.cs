@@ -6,12 +6,8 @@ using UnityEngine;
 using Xunit;
 
 // J42 (the DOTween scripts) and J43 (the small behaviours).
-public class SmallBehaviourTests
+public class SmallBehaviourTests : GameTest
 {
-	public SmallBehaviourTests()
-	{
-		Commands.Start(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString()));
-	}
 
 	static void Near(Vector3 expected, Vector3 actual)
 	{

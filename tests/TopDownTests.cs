@@ -6,24 +6,13 @@ using UnityEngine.UI;
 using Xunit;
 
 // The top-down car game (scene TopDown), jobs J32-J41, played through the example's commands.
-[Collection("game")]
-public class TopDownTests
+public class TopDownTests : GameTest
 {
-	public TopDownTests()
-	{
-		Commands.Start(Directory.CreateTempSubdirectory().FullName);
-		Run("load TopDown", "wait 1");
-	}
-
-	static string Run(params string[] lines)
-	{
-		return string.Concat(lines.Select(Commands.Run));
-	}
+	public TopDownTests() : base("load TopDown", "wait 1") { }
 
 	static TopDownCarController Car { get { return TopDownCarController.Instance; } }
 	static TopDownUIController UI { get { return TopDownUIController.Instance; } }
 	static TopDownScoreManager Scores { get { return TopDownScoreManager.Instance; } }
-	static bool On(string name) { return GameObject.Find(name) != null; }
 	static float Y { get { return Car.transform.position.y; } }
 
 	static void Tutorial()

@@ -8,17 +8,10 @@ using Xunit;
 
 // The walking game (scene BoyWalk), jobs J9-J18, played through the example's commands. The route is laid out
 // in example/Scenes/BoyWalk.cs: the boy walks 5 units a second.
-[Collection("game")]
-public class WalkingGameTests
+public class WalkingGameTests : GameTest
 {
-	public WalkingGameTests()
-	{
-		Commands.Start(Directory.CreateTempSubdirectory().FullName);
-		Run("load BoyWalk", "wait 1");
-	}
+	public WalkingGameTests() : base("load BoyWalk", "wait 1") { }
 
-	internal static string Run(params string[] lines) { return string.Concat(lines.Select(Commands.Run)); }
-	internal static bool On(string name) { return GameObject.Find(name) != null; }
 	internal static int Score { get { return ScoreManager.Instance.getScore_game1(); } }
 	internal static AudioClip Sound { get { return AudioHandler.Instance.audioSource_effects.lastPlayed; } }
 	static SimpleIsoObjectController Boy { get { return SimpleIsoObjectController.Instance; } }
@@ -32,12 +25,6 @@ public class WalkingGameTests
 	{
 		Assert.InRange(Boy.transform.position.x, x - 0.1f, x + 0.1f);
 		Assert.InRange(Boy.transform.position.z, z - 0.1f, z + 0.1f);
-	}
-
-	internal static void Until(string name)
-	{
-		for (int i = 0; i < 600 && !On(name); i++)
-			Host.Step();
 	}
 
 	static void Quiz()
@@ -72,7 +59,7 @@ public class WalkingGameTests
 		Assert.True(On("SplashScreen") && On("InGameController"));
 		Run("call SplashScreen callback_play");
 		Assert.True(On("TitleScreen"));
-		Quiz();
+		Run("call TitleScreen callback_next", "wait 0.1", "click Button_right_1", "click Button_right_2", "click Button_right_3", "click Button_right_4");
 		Run("wait 2.1");
 		Assert.True(On("TutorialBoyWalk"));
 		Run("wait 4");

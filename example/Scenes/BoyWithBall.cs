@@ -17,10 +17,8 @@ static class BoyWithBallScene
 		Make.Button("ParkButton", choose.transform).onClick.AddListener(choose.callback_park);
 		ui.popup_chooseAreaToPlay = choose.transform;
 
-		GameObject wrongMark, panel;
 		var road = Make.Add<DontPlayCloseToRoadPopup>("DontPlayCloseToRoadPopup", u, false);
-		road.effectAnim = BoyWalkScene.Panel(road, road.callback_continue, out wrongMark, out panel);
-		road.wrong = wrongMark; road.overlay = road.effectAnim.gameObject; road.popup = panel;
+		ClassicScene.Parts(road.transform, road.callback_continue, out road.wrong, out road.overlay, out road.effectAnim, out road.popup);
 		ui.popup_dontPlayCloseToRoad = road.transform;
 
 		var parked = Make.Add<ParkerCarsPopup>("ParkerCarsPopup", u, false);
@@ -29,13 +27,13 @@ static class BoyWithBallScene
 
 		var boy = Make.Add<BallBoyController>("BallBoyController");
 		boy.gameObject.tag = "Player";
-		BoyWalkScene.Box(boy.gameObject, new Vector3(56, 0, 20), Vector3.one, false);
+		ClassicScene.Box(boy.gameObject, new Vector3(56, 0, 20), Vector3.one, false);
 		boy.gameObject.AddComponent<SpriteRenderer>();
 		boy.gameObject.AddComponent<Animator>();
 		boy.speed = 3;
 
 		var car = Make.Add<PlayerCarController>("PlayerCarController");
-		BoyWalkScene.Box(car.gameObject, new Vector3(63, 0, 60), new Vector3(2, 1, 4), true);
+		ClassicScene.Box(car.gameObject, new Vector3(63, 0, 60), new Vector3(2, 1, 4), true);
 		car.normalSpeed = 10;
 
 		var level = Make.Add<BallBoyLevelConroller>("BallBoyLevelConroller");
@@ -43,6 +41,6 @@ static class BoyWithBallScene
 		level.Ball = Make.Add<IsoTransform>("Ball", boy.transform);
 		level.Car = car;
 
-		BoyWalkScene.Zone("RuleController_ParkedCars", Rules.DontCrossBetweenParkedCars, new Vector3(61, 0, 30), new Vector3(2, 1, 8));
+		ClassicScene.Zone("RuleController_ParkedCars", Rules.DontCrossBetweenParkedCars, new Vector3(61, 0, 30), new Vector3(2, 1, 8));
 	}
 }

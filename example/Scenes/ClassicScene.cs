@@ -1,5 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.UltimateIsometricToolkit.Scripts.Core;
+using UltimateIsometricToolkit.physics;
 
 // The part the classic scenes (BoyWalk, BoyWithBall, Car, CycleCar, FinalCar) and the landing page share.
 // UI() builds: Main Camera; AudioHandler (two AudioSources, blank clips named after their fields); ScoreManager;
@@ -12,6 +14,8 @@ using UnityEngine.UI;
 // handler (Awake runs after the builder returns). The arrow buttons: ui.HUD.GetComponent<HUD>().controllerPad
 // .GetComponentsInChildren<PlayerButtonController>(). A scene whose UIHandler must hear CarHandler.OnPlayerHit
 // creates its CarHandler before calling UI().
+// Also shared by the scenes: the rules quiz (RulesScreen, QuizCells), a staged rule popup's parts (Parts), and
+// iso boxes and rule zones (Box, Zone).
 static class ClassicScene
 {
 	public static UIHandler UI()
@@ -125,6 +129,75 @@ static class ClassicScene
 		ui.tutorialCycle_Sprite_App = Make.Art<Sprite>("tutorialCycle_app");
 		ui.TutorialFinalCar = Make.Obj("TutorialFinalCar", u, false);
 		return ui;
+	}
+
+	// The rules quiz screen (BoyWalk, FinalCar), inactive under parent; the scene sets its UIHandler field.
+	// cellParent (Cells) holds the cells; the scripts never read it.
+	public static RulesScreens RulesScreen(Transform parent)
+	{
+		var rules = Make.Add<RulesScreens>("RulesScreens", parent, false);
+		var r = rules.transform;
+		rules.parent = rules.gameObject;
+		rules.clickEffect = Host.Prefab("ClickEffect");
+		rules.rulesToFollowText = Make.Text("RulesToFollowText", r, "Rules to follow");
+		rules.rulesToFollowText.gameObject.SetActive(false);
+		rules.tempBg = Make.Obj("TempBg", r);
+		rules.text_yes = Make.Obj("TextYes", r);
+		rules.text_no = Make.Obj("TextNo", r);
+		rules.cellParent = Make.Obj("Cells", r);
+		rules.cellArray = QuizCells(rules.cellParent.transform, rules.callback_tick_right, rules.callback_tick_wrong);
+		return rules;
+	}
+
+	// The quiz layout every rules screen uses: four cells (Cell1..4 with a SerialNumber text), each holding
+	// Button_right_n and Button_wrong_n whose first child is the tick mark.
+	public static GameObject[] QuizCells(Transform parent, System.Action<int> right, System.Action<int> wrong)
+	{
+		var cells = new GameObject[4];
+		for (int i = 0; i < 4; i++)
+		{
+			int n = i + 1;
+			cells[i] = Make.Obj("Cell" + n, parent);
+			cells[i].transform.position = new Vector3(540, 1400 - 200 * i, 0);
+			Make.Text("SerialNumber", cells[i].transform, n.ToString());
+			var yes = Make.Button("Button_right_" + n, cells[i].transform);
+			Make.Obj("Tick", yes.transform, false);
+			yes.onClick.AddListener(() => right(n));
+			var no = Make.Button("Button_wrong_" + n, cells[i].transform);
+			Make.Obj("Cross", no.transform, false);
+			no.onClick.AddListener(() => wrong(n));
+		}
+		return cells;
+	}
+
+	// A staged rule popup's parts under p, all hidden but the effect (the popup's OnEnable plays them): Wrong,
+	// Overlay, Effect (its Animator), Popup with a ContinueButton.
+	public static void Parts(Transform p, UnityEngine.Events.UnityAction onContinue, out GameObject wrong, out GameObject overlay, out Animator effect, out GameObject popup)
+	{
+		wrong = Make.Obj("Wrong", p, false);
+		overlay = Make.Obj("Overlay", p, false);
+		effect = Make.Add<Animator>("Effect", p);
+		popup = Make.Obj("Popup", p, false);
+		Make.Button("ContinueButton", popup.transform).onClick.AddListener(onContinue);
+	}
+
+	// A rule zone: a RuleController on an iso trigger box.
+	public static RuleController Zone(string name, Rules rule, Vector3 at, Vector3 size, Direction next = Direction.None, int id = 0)
+	{
+		var zone = Make.Add<RuleController>(name);
+		zone.Rule = rule;
+		zone.NextDirection = next;
+		zone.Id = id;
+		Box(zone.gameObject, at, size, true);
+		return zone;
+	}
+
+	public static void Box(GameObject go, Vector3 at, Vector3 size, bool trigger)
+	{
+		go.AddComponent<IsoTransform>().Position = at;
+		var box = go.AddComponent<IsoBoxCollider>();
+		box.Size = size;
+		box.isTrigger = trigger;
 	}
 
 	static void Arrow(string name, GameObject pad, Direction d)

@@ -1,5 +1,3 @@
-using Assets.UltimateIsometricToolkit.Scripts.Core;
-using UltimateIsometricToolkit.physics;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +17,7 @@ static class CycleCarScene
 		level.Car = Car();
 
 		var quiz = Make.Add<CycleRuleScreen>("CycleRuleScreen", u, false);
-		quiz.cellArray = QuizCells(quiz.transform, quiz.callback_tick_right, quiz.callback_tick_wrong);
+		quiz.cellArray = ClassicScene.QuizCells(quiz.transform, quiz.callback_tick_right, quiz.callback_tick_wrong);
 		quiz.clickEffect = Host.Prefab("ClickEffect");
 		quiz.parent = quiz.gameObject;
 		quiz.rulesToFollowText = Make.Text("RulesToFollowText", quiz.transform, "Rules to follow");
@@ -31,17 +29,17 @@ static class CycleCarScene
 		ui.popup_haveASafeBikeRide = Make.Add<HaveSafeBikeRidePopup>("HaveSafeBikeRidePopup", u, false).transform;
 
 		var slow = Make.Add<CycleSlowDownPopup>("CycleSlowDownPopup", u, false);
-		Parts(slow.transform, out slow.wrong, out slow.overlay, out slow.effectAnim, out slow.popup);
+		ClassicScene.Parts(slow.transform, slow.callback_continue, out slow.wrong, out slow.overlay, out slow.effectAnim, out slow.popup);
 		slow.message = Make.Text("Message", slow.popup.transform);
 		ui.popup_slowDown = slow.transform;
 		var left = Make.Add<CycleKeepLeftPopup>("CycleKeepLeftPopup", u, false);
-		Parts(left.transform, out left.wrong, out left.overlay, out left.effectAnim, out left.popup);
+		ClassicScene.Parts(left.transform, left.callback_continue, out left.wrong, out left.overlay, out left.effectAnim, out left.popup);
 		ui.popup_keepLeft = left.transform;
 		var lane = Make.Add<RideInCycleLanePopup>("RideInCycleLanePopup", u, false);
-		Parts(lane.transform, out lane.wrong, out lane.overlay, out lane.effectAnim, out lane.popup);
+		ClassicScene.Parts(lane.transform, lane.callback_continue, out lane.wrong, out lane.overlay, out lane.effectAnim, out lane.popup);
 		ui.popup_rideInCycleLane = lane.transform;
 		var gap = Make.Add<CycleSafeDistancePopup>("CycleSafeDistancePopup", u, false);
-		Parts(gap.transform, out gap.wrong, out gap.overlay, out gap.effectAnim, out gap.popup);
+		ClassicScene.Parts(gap.transform, gap.callback_continue, out gap.wrong, out gap.overlay, out gap.effectAnim, out gap.popup);
 		ui.popup_maintainSafeDistance = gap.transform;
 
 		ui.popup_phoneCall = Make.Add<PhoneRingingPopup>("PhoneRingingPopup", u, false).transform;
@@ -89,8 +87,7 @@ static class CycleCarScene
 	{
 		var car = Make.Obj("PlayerCarController");
 		car.tag = "Player";
-		car.AddComponent<IsoTransform>();
-		car.AddComponent<IsoBoxCollider>();
+		ClassicScene.Box(car, Vector3.zero, Vector3.one, false);
 		car.AddComponent<Animator>().enabled = false;
 		return car.AddComponent<PlayerCarController>();
 	}
@@ -98,37 +95,7 @@ static class CycleCarScene
 	// A route trigger at z: a 4 x 4 x 1 iso trigger box the car rides through.
 	internal static RuleController Trigger(string name, float z, Rules rule, int id)
 	{
-		var r = Make.Obj(name);
-		r.transform.position = new Vector3(0, 0, z);
-		r.AddComponent<IsoTransform>();
-		var box = r.AddComponent<IsoBoxCollider>();
-		box.isTrigger = true;
-		box.Size = new Vector3(4, 4, 1);
-		var rc = r.AddComponent<RuleController>();
-		rc.Rule = rule;
-		rc.Id = id;
-		return rc;
-	}
-
-	// The quiz layout both rules screens use: four cells (Cell1..4 with a SerialNumber text), each holding
-	// Button_right_n and Button_wrong_n whose first child is the tick mark.
-	internal static GameObject[] QuizCells(Transform screen, System.Action<int> right, System.Action<int> wrong)
-	{
-		var cells = new GameObject[4];
-		for (int i = 0; i < 4; i++)
-		{
-			int n = i + 1;
-			cells[i] = Make.Obj("Cell" + n, screen);
-			cells[i].transform.position = new Vector3(540, 1400 - 200 * i, 0);
-			Make.Text("SerialNumber", cells[i].transform, n.ToString());
-			var yes = Make.Button("Button_right_" + n, cells[i].transform);
-			Make.Obj("Tick", yes.transform, false);
-			yes.onClick.AddListener(() => right(n));
-			var no = Make.Button("Button_wrong_" + n, cells[i].transform);
-			Make.Obj("Cross", no.transform, false);
-			no.onClick.AddListener(() => wrong(n));
-		}
-		return cells;
+		return ClassicScene.Zone(name, rule, new Vector3(0, 0, z), new Vector3(4, 4, 1), Direction.None, id);
 	}
 
 	static void Box(GameObject go)
@@ -136,14 +103,5 @@ static class CycleCarScene
 		var box = go.AddComponent<BoxCollider2D>();
 		box.isTrigger = true;
 		box.size = new Vector2(60, 60);
-	}
-
-	// A rule popup's wrong mark, overlay, effect and panel (all hidden; the popup's OnEnable plays them).
-	static void Parts(Transform p, out GameObject wrong, out GameObject overlay, out Animator effect, out GameObject popup)
-	{
-		wrong = Make.Obj("Wrong", p, false);
-		overlay = Make.Obj("Overlay", p, false);
-		effect = Make.Add<Animator>("Effect", p);
-		popup = Make.Obj("Popup", p, false);
 	}
 }

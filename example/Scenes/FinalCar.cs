@@ -14,15 +14,7 @@ static class FinalCarScene
 		var level = Make.Add<FinalCarLevelController>("FinalCarLevelController");
 		level.Car = CycleCarScene.Car();
 
-		var quiz = Make.Add<RulesScreens>("RulesScreens", u, false);
-		quiz.cellArray = CycleCarScene.QuizCells(quiz.transform, quiz.callback_tick_right, quiz.callback_tick_wrong);
-		quiz.clickEffect = Host.Prefab("ClickEffect");
-		quiz.parent = quiz.gameObject;
-		quiz.rulesToFollowText = Make.Text("RulesToFollowText", quiz.transform, "Rules to follow");
-		quiz.tempBg = Make.Obj("TempBg", quiz.transform);
-		quiz.text_yes = Make.Obj("TextYes", quiz.transform);
-		quiz.text_no = Make.Obj("TextNo", quiz.transform);
-		ui.carGame_ruleScreen = quiz.transform;
+		ui.carGame_ruleScreen = ClassicScene.RulesScreen(u).transform;
 
 		var office = Make.Add<ReachOffice5MinPopup>("ReachOffice5MinPopup", u, false);
 		office.seatBeltImage = Make.Add<Image>("SeatBelt", office.transform);
