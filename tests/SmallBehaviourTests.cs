@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Assets.UltimateIsometricToolkit.Scripts.Core;
 using UltimateIsometricToolkit.physics;
 using UnityEngine;
