@@ -7,13 +7,12 @@ namespace UnityEngine
 	{
 		public Sprite sprite;
 		public bool flipX;
-		public Color color = Color.white;
 	}
 
 	public class Animator : Behaviour
 	{
-		public string lastTrigger;
-		public void SetTrigger(string name) { lastTrigger = name; }
+		// No animation runs here: a trigger only names the state a drawn game would play.
+		public void SetTrigger(string name) { }
 	}
 
 	public class AudioSource : Behaviour
@@ -22,7 +21,6 @@ namespace UnityEngine
 		public bool loop;
 		double playingUntil = -1;
 		bool paused;
-		double pausedLeft;
 
 		// A started clip counts as playing for its length (a looping one, until stopped).
 		public bool isPlaying { get { return !paused && (playingUntil < 0 ? false : loop || Engine.time < playingUntil); } }
@@ -47,14 +45,6 @@ namespace UnityEngine
 		{
 			if (!isPlaying) return;
 			paused = true;
-			pausedLeft = playingUntil - Engine.time;
-		}
-
-		public void UnPause()
-		{
-			if (!paused) return;
-			paused = false;
-			playingUntil = Engine.time + pausedLeft;
 		}
 
 		public void Stop() { paused = false; playingUntil = -1; }
@@ -79,19 +69,18 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
-		internal virtual Vector2 Size { get { return Vector2.zero; } }
+		internal virtual Vector2 Size { get { return default(Vector2); } }
 
 		internal bool Overlaps(Collider2D other)
 		{
-			Vector2 a = (Vector2)transform.position + offset, b = (Vector2)other.transform.position + other.offset;
+			Vector2 a = transform.position, b = other.transform.position;
 			return Mathf.Abs(a.x - b.x) * 2 < Size.x + other.Size.x && Mathf.Abs(a.y - b.y) * 2 < Size.y + other.Size.y;
 		}
 	}
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		internal override Vector2 Size { get { return size; } }
 	}
 }

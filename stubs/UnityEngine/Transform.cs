@@ -1,10 +1,9 @@
 // Stand-in for Unity's engine: Transform (world position = parent's position + local position) and RectTransform.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -25,7 +24,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
@@ -47,7 +45,6 @@ namespace UnityEngine
 			else if (wasActive && !gameObject.activeInHierarchy) Engine.Deactivate(gameObject);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Transform Find(string path)
@@ -62,8 +59,6 @@ namespace UnityEngine
 		}
 
 		public void Translate(Vector3 translation) { position += rotation * translation; }
-
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		internal IEnumerable<Transform> Subtree()
 		{
