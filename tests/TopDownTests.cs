@@ -76,7 +76,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J32_tutorial_title_terms_pages_rules_then_quiz_1()
+	public void J32_TutorialTitleTermsPagesRulesThenQuiz1()
 	{
 		Assert.Contains("TitleScreen \"", Run("show"));
 		Assert.False(On("TopDownHUDControler"));
@@ -107,7 +107,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J33_quiz_1_cards_hold_mcq1_and_score_each_answer()
+	public void J33_Quiz1CardsHoldMcq1AndScoreEachAnswer()
 	{
 		Tutorial();
 		var quiz = UI.McqScreen1;
@@ -139,7 +139,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J34_seat_belt_board_or_skip()
+	public void J34_SeatBeltBoardOrSkip()
 	{
 		Tutorial();
 		Answer(UI.McqScreen1, true);
@@ -166,7 +166,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J35_up_speeds_right_changes_lane_down_brakes()
+	public void J35_UpSpeedsRightChangesLaneDownBrakes()
 	{
 		StartDriving();
 		Run("wait 3");
@@ -191,7 +191,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J36_J37_school_zone_fast_breaks_slow_earns()
+	public void J36_J37_SchoolZoneFastBreaksSlowEarns()
 	{
 		StartDriving();
 		Drive(100);
@@ -213,7 +213,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J38_phone_fog_music_night_headlights()
+	public void J38_PhoneFogMusicNightHeadlights()
 	{
 		StartDriving();
 		PassTown();
@@ -250,7 +250,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J39_hud_score_pause_settings_mutes()
+	public void J39_HudScorePauseSettingsMutes()
 	{
 		StartDriving();
 		var hud = TopDownHUDControler.Instance;
@@ -280,7 +280,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void J40_J41_summaries_then_level_complete()
+	public void J40_J41_SummariesThenLevelComplete()
 	{
 		StartDriving();
 		PassTown();
@@ -326,7 +326,7 @@ public class TopDownTests : GameTest
 	static void Key(string key) { Run("press " + key, "wait 1", "release " + key); }
 
 	[Fact]
-	public void Lane_changes_stop_at_the_edges_in_town_and_on_the_highway()
+	public void LaneChangesStopAtTheEdgesInTownAndOnTheHighway()
 	{
 		StartDriving();
 		Run("release UpArrow");
@@ -363,7 +363,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void Speed_limits_bridge_above_85_highway_above_100_work_ahead_above_its_sign()
+	public void SpeedLimitsBridgeAbove85HighwayAbove100WorkAheadAboveItsSign()
 	{
 		StartDriving();
 		Car.IsOldBridge = true;
@@ -390,7 +390,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void Grade_bands_and_per_level_hurdle_tallies()
+	public void GradeBandsAndPerLevelHurdleTallies()
 	{
 		var s = Scores;
 		s.UpdateLevelScores(100, 100);
@@ -414,7 +414,7 @@ public class TopDownTests : GameTest
 	}
 
 	[Fact]
-	public void Quiz_files_fill_the_five_cards_and_drop_the_trailing_line()
+	public void QuizFilesFillTheFiveCardsAndDropTheTrailingLine()
 	{
 		foreach (var quiz in new[] { UI.McqScreen1, UI.McqScreen2, UI.McqScreen3 })
 		{
