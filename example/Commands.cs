@@ -31,7 +31,7 @@ public static class Commands
 			return "";
 		string arg(int i) => words.Length > i ? words[i] : null;
 		var target = words.Length > 1 ? GameObject.Find(words[1]) : null;
-		if (words.Length > 1 && target == null && new[] { "click", "call", "down", "up", "drag" }.Contains(words[0]))
+		if (words.Length > 1 && target == null && new[] { "click", "call", "down", "up", "drag", "slide" }.Contains(words[0]))
 			return "no active object " + words[1];
 		switch (words[0])
 		{
@@ -61,6 +61,18 @@ public static class Commands
 			case "drag":
 				Host.Drag(target, new Vector2(float.Parse(words[2]), float.Parse(words[3])));
 				return "";
+			case "swipe":
+				Swipe(new Vector2(float.Parse(words[1]), float.Parse(words[2])), new Vector2(float.Parse(words[3]), float.Parse(words[4])));
+				return "";
+			case "pinch":
+				Pinch(float.Parse(words[1]));
+				return "";
+			case "slide":
+				var slider = target.GetComponent<Slider>();
+				if (slider == null || !slider.interactable)
+					return words[1] + " has no usable slider";
+				Host.Send(() => slider.value = float.Parse(words[2]));
+				return "";
 			case "show":
 				return Show();
 			case "quit":
@@ -88,6 +100,37 @@ public static class Commands
 			return "";
 		}
 		return target.name + " has no public method " + method;
+	}
+
+	static Touch Finger(Vector2 at, TouchPhase phase, Vector2 moved = default(Vector2))
+	{
+		return new Touch { position = at, deltaPosition = moved, phase = phase };
+	}
+
+	// One finger down at from, moved to to, lifted: three frames of touches as a screen reports them.
+	static void Swipe(Vector2 from, Vector2 to)
+	{
+		Touches(new[] { Finger(from, TouchPhase.Began) }, new[] { Finger(to, TouchPhase.Moved, to - from) }, new[] { Finger(to, TouchPhase.Ended) });
+	}
+
+	// Two fingers 600 pixels apart across the middle of the screen move that many pixels closer (apart when negative).
+	static void Pinch(float pixels)
+	{
+		var middle = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Vector2 gap = new Vector2(300, 0), step = new Vector2(pixels / 2, 0);
+		Vector2 a = middle - gap, b = middle + gap;
+		Touches(new[] { Finger(a, TouchPhase.Began), Finger(b, TouchPhase.Began) },
+			new[] { Finger(a + step, TouchPhase.Moved, step), Finger(b - step, TouchPhase.Moved, step * -1) },
+			new[] { Finger(a + step, TouchPhase.Ended), Finger(b - step, TouchPhase.Ended) });
+	}
+
+	static void Touches(params Touch[][] frames)
+	{
+		foreach (var touches in frames)
+		{
+			Host.SetTouches(touches);
+			Host.Step();
+		}
 	}
 
 	static string Show()

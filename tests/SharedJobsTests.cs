@@ -155,17 +155,18 @@ public class SharedJobsTests : GameTest
 		Run("load TopDown");
 		Run("wait 0.1");
 		Assert.Equal("authentication callback : False", Text("LeaderboardText"));
-		Run("call LeaderboardScript callback_postScoreToLeaderboard");
+		Run("click PostScoreButton");
 		Assert.EndsWith("result : False key : YOUR_LEADERBOARD_ID ===score : 1", Text("LeaderboardText"));
 		var lines = new List<string>();
+		Run("call TopDownUIController ShowLevelComplete");
 		Host.Log = lines.Add;
-		Run("call LeaderboardScript callback_showLeaderboard");
+		Run("click LeaderboardButton");
 		Host.Log = System.Console.WriteLine;
-		Assert.NotEmpty(lines);
+		Assert.Contains("Play Games: leaderboard UI requested", lines);
 		Commands.Start(dataPath);
 		Run("load TopDown");
 		Run("wait 0.1");
-		Run("call LeaderboardScript callback_postScoreToLeaderboard");
+		Run("click PostScoreButton");
 		Assert.EndsWith("===score : 2", Text("LeaderboardText"));
 	}
 

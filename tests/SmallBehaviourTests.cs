@@ -50,10 +50,7 @@ public class SmallBehaviourTests : GameTest
 	{
 		Commands.Run("load BoyWalk");
 		float size = Camera.main.orthographicSize;
-		Host.SetTouches(
-			new Touch { position = new Vector2(150, 500), deltaPosition = new Vector2(50, 0), phase = TouchPhase.Moved },
-			new Touch { position = new Vector2(250, 500), deltaPosition = new Vector2(-50, 0), phase = TouchPhase.Moved });
-		Host.Step();
+		Run("pinch 100");
 		Assert.Equal(size + 5, Camera.main.orthographicSize, 3);
 
 		Commands.Run("call Level1Controller OnRuleComplete");

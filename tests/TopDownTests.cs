@@ -27,11 +27,11 @@ public class TopDownTests : GameTest
 		for (int i = 0; i < 5; i++)
 		{
 			int c = quiz.McqList[i].CorrectOption;
-			Run("call MCQConroller" + (i + 1) + " OnOptionSelected " + (right ? c : c % 4 + 1), "click NextQuestionButton");
+			Run("click Card" + (i + 1) + "Option" + (right ? c : c % 4 + 1), "click NextQuestionButton");
 		}
 	}
 
-	static void Belt() { Run("call WearSeatBeltPopup callback_boardBtn", "call WearSeatBeltPopup callback_continue"); }
+	static void Belt() { Run("click BoardButton", "click ContinueButton"); }
 
 	// From the title to a moving car: quiz 1 all right (+500), the belt on (+100), Up.
 	static void StartDriving()
@@ -82,12 +82,12 @@ public class TopDownTests : GameTest
 		Assert.False(On("TopDownHUDControler"));
 		var log = "";
 		Host.Log = line => log += line;
-		Run("call TopDownCarTutorialScreen OpenUrl");
+		Run("click TitleNextButton", "click ComplaintButton");
 		Host.Log = Console.WriteLine;
 		Assert.Contains("complaint", log);
-		Run("click TitleNextButton", "click Disagree", "wait 1.1");
+		Run("click Disagree", "wait 1.1");
 		Assert.True(On("TermsWarningScreen"));
-		Run("call TopDownCarTutorialScreen OnTermWarningResponse true");
+		Run("click WarningTitleButton");
 		Assert.True(On("TitleScreen"));
 		Run("click TitleNextButton", "click Agree", "wait 0.5");
 		Assert.False(On("TutorialScreen"));
@@ -115,19 +115,19 @@ public class TopDownTests : GameTest
 		Assert.Equal(lines.Select(l => l.Split('/')[1]).OrderBy(q => q), quiz.McqList.Select(c => c.Question.text).OrderBy(q => q));
 		var hud = TopDownHUDControler.Instance;
 		Assert.False(quiz.NextQuestionButton.interactable);
-		Run("call MCQConroller1 OnOptionSelected " + quiz.McqList[0].CorrectOption);
+		Run("click Card1Option" + quiz.McqList[0].CorrectOption);
 		Assert.Equal("100", hud.Score.text);
 		Assert.True(quiz.NextQuestionButton.interactable);
 		Run("click NextQuestionButton");
 		Assert.True(quiz.McqPointers[1].activeSelf && !quiz.McqPointers[0].activeSelf);
 		var card = quiz.McqList[1];
 		int wrong = card.CorrectOption % 4 + 1;
-		Run("call MCQConroller2 OnOptionSelected " + wrong, "click NextQuestionButton");
+		Run("click Card2Option" + wrong, "click NextQuestionButton");
 		Assert.Equal("50", hud.Score.text);
 		Assert.Equal("wrong", card.ImageList[wrong - 1].sprite.name);
 		Assert.Equal("right", card.ImageList[card.CorrectOption - 1].sprite.name);
 		for (int i = 2; i < 5; i++)
-			Run("call MCQConroller" + (i + 1) + " OnOptionSelected " + quiz.McqList[i].CorrectOption, "click NextQuestionButton");
+			Run("click Card" + (i + 1) + "Option" + quiz.McqList[i].CorrectOption, "click NextQuestionButton");
 		Assert.Equal(350, Scores.McqScore);
 		Assert.False(On("MCQPopup1"));
 		Assert.True(On("WearSeatBeltPopup"));
@@ -146,16 +146,16 @@ public class TopDownTests : GameTest
 		bool blink = On("ClickHere");
 		Run("wait 0.5");
 		Assert.NotEqual(blink, On("ClickHere"));
-		Run("call WearSeatBeltPopup callback_boardBtn");
+		Run("click BoardButton");
 		Assert.Equal(600, Scores.Score);
 		Assert.True(On("SeatBeltOn"));
-		Run("call WearSeatBeltPopup callback_continue");
+		Run("click ContinueButton");
 		Assert.True(On("WellDoneGrp"));
 
 		Run("load TopDown", "wait 1");
 		Tutorial();
 		Answer(UI.McqScreen1, true);
-		Run("call WearSeatBeltPopup callback_continue", "call WearSeatBeltPopup callback_continue");
+		Run("click ContinueButton", "click ContinueButton");
 		Assert.Equal(450, Scores.Score);
 		Assert.True(On("WarningMsg"));
 		Run("wait 2.9");
@@ -181,12 +181,11 @@ public class TopDownTests : GameTest
 		Assert.Equal(Lane.Lane3, Car.currentLane);
 		Run("release UpArrow", "wait 0.1", "press DownArrow", "wait 2");
 		Assert.Equal(0, Car.currentSpeed);
-		Run("release DownArrow", "call TopDownMobileControl GasDown", "wait 1", "call TopDownMobileControl GasUp");
+		Run("release DownArrow", "down GasPedal", "wait 1", "up GasPedal");
 		Assert.True(Car.currentSpeed > 0);
-		Host.SetTouches(new Touch { position = new Vector2(600, 500), phase = TouchPhase.Began });
-		Host.Step();
-		Host.SetTouches(new Touch { position = new Vector2(400, 500), phase = TouchPhase.Ended });
-		Run("wait 1");
+		Run("down BrakePedal", "wait 2", "up BrakePedal");
+		Assert.Equal(0, Car.currentSpeed);
+		Run("down GasPedal", "wait 1", "up GasPedal", "swipe 600 500 400 500", "wait 1");
 		Assert.Equal(Lane.Lane2, Car.currentLane);
 	}
 
@@ -218,13 +217,13 @@ public class TopDownTests : GameTest
 		StartDriving();
 		PassTown();
 		Assert.Equal(900, Scores.Score);
-		Run("call PhoneRingingPopup callback_accept");
+		Run("click AcceptButton");
 		Assert.Equal("Don't take calls while driving.", UI.Rulepopup.RuleBreakText.text);
 		Assert.Equal(850, Scores.Score);
 		Run("click OkButton");
 		Drive(500);
 		Assert.True(On("PhoneRingingPopup"));
-		Run("call PhoneRingingPopup callback_decline");
+		Run("click DeclineButton");
 		Drive(500);
 		Run("click FogOption1", "click FogOption2");
 		Assert.Equal(950, Scores.Score);
@@ -232,12 +231,12 @@ public class TopDownTests : GameTest
 		Run("wait 1.1");
 		Assert.False(On("FoggyRoadPopup"));
 		// No zone opens the music, night and headlight screens: the scene's events do (here: call).
-		Run("call TopDownUIController ShowLoudMusicScreen", "call VolumeSlider set_value 0.1", "wait 1.4");
+		Run("call TopDownUIController ShowLoudMusicScreen", "slide VolumeSlider 0.1", "wait 1.4");
 		Assert.True(On("LoudMusicPopup"));
 		Run("wait 0.2");
 		Assert.False(On("LoudMusicPopup"));
 		Assert.True(Car.CanMove);
-		Run("call TopDownUIController ShowLoudMusicScreen", "call VolumeSlider set_value 0.9", "wait 1.6");
+		Run("call TopDownUIController ShowLoudMusicScreen", "slide VolumeSlider 0.9", "wait 1.6");
 		Assert.Equal("Don't play loud music while driving.", UI.Rulepopup.RuleBreakText.text);
 		Assert.Equal(900, Scores.Score);
 		Run("click OkButton", "call TopDownUIController ShowNightTimeScreen", "click NightOkButton");
@@ -284,7 +283,7 @@ public class TopDownTests : GameTest
 	{
 		StartDriving();
 		PassTown();
-		Run("call PhoneRingingPopup callback_decline");
+		Run("click DeclineButton");
 		Drive(500);
 		Run("click FogOption1");
 		Drive(500);
@@ -319,6 +318,11 @@ public class TopDownTests : GameTest
 		Run("click FbButton");
 		Assert.True(UI.LevelCompleteScreen.FbButton.interactable);
 		Assert.True(On("ExitButton"));
+		var log = "";
+		Host.Log = line => log += line;
+		Run("click LinkButton");
+		Host.Log = Console.WriteLine;
+		Assert.Contains("OpenURL http://www.roadacademy.example", log);
 		Run("click RestartButton", "wait 0.1");
 		Assert.True(On("TitleScreen"));
 	}

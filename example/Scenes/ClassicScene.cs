@@ -146,6 +146,7 @@ static class ClassicScene
 		rules.text_no = Make.Obj("TextNo", r);
 		rules.cellParent = Make.Obj("Cells", r);
 		rules.cellArray = QuizCells(rules.cellParent.transform, rules.callback_tick_right, rules.callback_tick_wrong);
+		Make.Button("StartGameButton", r).onClick.AddListener(rules.callback_startGame);
 		return rules;
 	}
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 // second through the route's triggers: intersection notice (Id 1) z 40, intersection check z 50, points z 60,
 // zebra notice (Id 1) z 70, zebra check z 80, cycle-lane notice z 90, finish z 110. Popups that no trigger
 // shows come up by `call UIHandler showPopup_phoneCall` / `showPopup_LoudMusic` / `showPopup_CyclePuzzle` /
-// `ShowPopup KeepLeft`. Puzzle: bubbles Piece1..Piece9 (found first by name) and their same-named targets at
+// `showPopup_level3Start` / `ShowPopup KeepLeft`. Puzzle: bubbles Piece1..Piece9 (found first by name) and their same-named targets at
 // (100 n, 1200); `drag Piece3 300 1200` drops bubble 3 on its target.
 static class CycleCarScene
 {
@@ -24,9 +24,15 @@ static class CycleCarScene
 		quiz.tempBg = Make.Obj("TempBg", quiz.transform);
 		quiz.text_yes = Make.Obj("TextYes", quiz.transform);
 		quiz.text_no = Make.Obj("TextNo", quiz.transform);
+		Make.Button("StartGameButton", quiz.transform).onClick.AddListener(quiz.callback_startGame);
 		ui.cycleRulesScreen = quiz.transform;
 
-		ui.popup_haveASafeBikeRide = Make.Add<HaveSafeBikeRidePopup>("HaveSafeBikeRidePopup", u, false).transform;
+		var ride = Make.Add<HaveSafeBikeRidePopup>("HaveSafeBikeRidePopup", u, false);
+		Make.Button("ContinueButton", ride.transform).onClick.AddListener(ride.callback_continue);
+		ui.popup_haveASafeBikeRide = ride.transform;
+		var start = Make.Add<Level3StartPopup>("Level3StartPopup", u, false);
+		Make.Button("ContinueButton", start.transform).onClick.AddListener(start.callback_continue);
+		ui.popup_level3Start = start.transform;
 
 		var slow = Make.Add<CycleSlowDownPopup>("CycleSlowDownPopup", u, false);
 		ClassicScene.Parts(slow.transform, slow.callback_continue, out slow.wrong, out slow.overlay, out slow.effectAnim, out slow.popup);
@@ -42,7 +48,10 @@ static class CycleCarScene
 		ClassicScene.Parts(gap.transform, gap.callback_continue, out gap.wrong, out gap.overlay, out gap.effectAnim, out gap.popup);
 		ui.popup_maintainSafeDistance = gap.transform;
 
-		ui.popup_phoneCall = Make.Add<PhoneRingingPopup>("PhoneRingingPopup", u, false).transform;
+		var phone = Make.Add<PhoneRingingPopup>("PhoneRingingPopup", u, false);
+		Make.Button("AcceptButton", phone.transform).onClick.AddListener(phone.callback_accept);
+		Make.Button("DeclineButton", phone.transform).onClick.AddListener(phone.callback_decline);
+		ui.popup_phoneCall = phone.transform;
 		var music = Make.Add<LoudMusicPopup>("LoudMusicPopup", u, false);
 		music.VolumeSlider = Make.Add<Slider>("VolumeSlider", music.transform);
 		music.soundWaveAnimator_left = Make.Add<Animator>("SoundWaveLeft", music.transform);
@@ -50,6 +59,7 @@ static class CycleCarScene
 		ui.popup_loudMusic = music.transform;
 		var police = Make.Add<CaughtByPolicePopup>("CaughtByPolicePopup", u, false);
 		police.Title = Make.Text("Title", police.transform);
+		Make.Button("ContinueButton", police.transform).onClick.AddListener(police.callback_continue);
 		ui.popup_caughtByPolice = police.transform;
 
 		var puzzle = Make.Add<CyclePuzzle>("CyclePuzzle", u, false);

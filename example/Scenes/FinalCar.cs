@@ -19,6 +19,8 @@ static class FinalCarScene
 		var office = Make.Add<ReachOffice5MinPopup>("ReachOffice5MinPopup", u, false);
 		office.seatBeltImage = Make.Add<Image>("SeatBelt", office.transform);
 		office.seatBeltImage_locked = Make.Art<Sprite>("seatBelt_locked");
+		Make.Button("BoardButton", office.transform).onClick.AddListener(office.callback_boardBtn);
+		Make.Button("OfficeContinueButton", office.transform).onClick.AddListener(office.callback_continue);
 		ui.popup_carGame_reachOfficeIn5Min = office.transform;
 
 		Make.Add<SignalEvent>("SignalEvent");

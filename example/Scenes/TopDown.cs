@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // Scene 6: the top-down car game. The road runs up the y axis: level 1 (town: school, zebra, signal, phone, fog)
@@ -50,6 +52,8 @@ static class TopDownScene
 
 		var board = Make.Add<LeaderboardScript>("LeaderboardScript");
 		board.textField = Make.Text("LeaderboardText", board.transform);
+		Btn("PostScoreButton", board.transform, "Post score").onClick.AddListener(board.callback_postScoreToLeaderboard);
+		ui.LevelCompleteScreen.leaderboardButton.GetComponent<Button>().onClick.AddListener(board.callback_showLeaderboard);
 		Make.Add<FacebookService>("FacebookService");
 
 		BuildRoad(level);
@@ -60,6 +64,17 @@ static class TopDownScene
 		var b = Make.Button(name, parent);
 		if (label != null) Make.Text("Text", b.transform, label);
 		return b;
+	}
+
+	static void Pedal(string name, Transform parent, UnityAction down, UnityAction up)
+	{
+		var pedal = Make.Add<EventTrigger>(name, parent);
+		foreach (var (id, call) in new[] { (EventTriggerType.PointerDown, down), (EventTriggerType.PointerUp, up) })
+		{
+			var entry = new EventTrigger.Entry { eventID = id };
+			entry.callback.AddListener(data => call());
+			pedal.triggers.Add(entry);
+		}
 	}
 
 	static GameObject Page(string name, Transform parent, string text)
@@ -94,8 +109,11 @@ static class TopDownScene
 		hud.BgUnMuteSprite = Make.Obj("BgUnMuteSprite", s);
 		hud.SfxMuteSprite = Make.Obj("SfxMuteSprite", s);
 		hud.SfxUnMuteSprite = Make.Obj("SfxUnMuteSprite", s);
-		// The pedals: the scene's pointer events call GasDown/GasUp and BrakeDown/BrakeUp; it hides itself on Awake.
-		hud.MobileGroup = Make.Add<TopDownMobileControl>("TopDownMobileControl", t).gameObject;
+		// The pedals: hold objects whose pointer events call GasDown/GasUp and BrakeDown/BrakeUp; it hides itself on Awake.
+		var mobile = Make.Add<TopDownMobileControl>("TopDownMobileControl", t);
+		Pedal("GasPedal", mobile.transform, mobile.GasDown, mobile.GasUp);
+		Pedal("BrakePedal", mobile.transform, mobile.BrakeDown, mobile.BrakeUp);
+		hud.MobileGroup = mobile.gameObject;
 		var speedo = Make.Add<SpedoMeterController>("SpedoMeterController", t);
 		speedo.Needle = Make.Obj("Needle", speedo.transform).transform;
 		speedo.SeatBeltOn = Make.Obj("SeatBeltOn", speedo.transform, false);
@@ -118,7 +136,10 @@ static class TopDownScene
 		tut.Disagree = Make.Add<Toggle>("Disagree", terms);
 		tut.Agree.onValueChanged.AddListener(on => tut.OnTermsResponse(true));
 		tut.Disagree.onValueChanged.AddListener(on => tut.OnTermsResponse(false));
+		Btn("ComplaintButton", terms, "Complaints").onClick.AddListener(tut.OpenUrl);
 		tut.TermsWarningScreen = Page("TermsWarningScreen", tt, "You must agree to the terms to play.");
+		Btn("WarningTitleButton", tut.TermsWarningScreen.transform, "Back to the title").onClick.AddListener(() => tut.OnTermWarningResponse(true));
+		Btn("WarningTermsButton", tut.TermsWarningScreen.transform, "Read the terms again").onClick.AddListener(() => tut.OnTermWarningResponse(false));
 		tut.TutorialScreen = Make.Add<Image>("TutorialScreen", tt, false).gameObject;
 		Make.Text("Text", tut.TutorialScreen.transform, "How to drive");
 		tut.TutorialNextButton = Btn("TutorialNextButton", tut.TutorialScreen.transform, "Next");
@@ -142,14 +163,17 @@ static class TopDownScene
 		belt.arrow = Make.Obj("Arrow", belt.transform);
 		belt.seatBeltGreen = Make.Obj("SeatBeltGreen", belt.transform);
 		belt.WarningMsg = Make.Text("WarningMsg", belt.transform, "Driving without a seat belt is unsafe.").gameObject;
+		Btn("BoardButton", belt.transform, "Board").onClick.AddListener(belt.callback_boardBtn);
+		Btn("ContinueButton", belt.transform, "Continue").onClick.AddListener(belt.callback_continue);
 
 		var rule = ui.Rulepopup = Make.Add<TopDownRuleBreakPopup>("TopDownRuleBreakPopup", u, false);
 		rule.RuleBreakText = Make.Text("RuleBreakText", rule.transform);
 		rule.OkButton = Btn("OkButton", rule.transform, "OK");
 
-		// Accept and decline are the scene's button events (call PhoneRingingPopup callback_accept).
-		ui.PhoneRingScreen = Make.Add<PhoneRingingPopup>("PhoneRingingPopup", u, false);
-		Make.Text("Text", ui.PhoneRingScreen.transform, "Your phone is ringing");
+		var phone = ui.PhoneRingScreen = Make.Add<PhoneRingingPopup>("PhoneRingingPopup", u, false);
+		Make.Text("Text", phone.transform, "Your phone is ringing");
+		Btn("AcceptButton", phone.transform, "Accept").onClick.AddListener(phone.callback_accept);
+		Btn("DeclineButton", phone.transform, "Decline").onClick.AddListener(phone.callback_decline);
 
 		var fog = ui.FoggyRoadScreen = Make.Add<FoggyRoadPopup>("FoggyRoadPopup", u, false);
 		Make.Text("Text", fog.transform, "Foggy road: what do you do?");
@@ -196,7 +220,8 @@ static class TopDownScene
 		done.ExitButton = Btn("ExitButton", d, "Exit");
 		done.FbButton = Btn("FbButton", d, "Share");
 		done.SharePopup = Make.Obj("SharePopup", d, false);
-		done.leaderboardButton = Make.Obj("LeaderboardButton", d);
+		done.leaderboardButton = Btn("LeaderboardButton", d, "Leaderboard").gameObject;
+		Btn("LinkButton", d, "roadacademy").onClick.AddListener(done.OnLinkClicked);
 
 		var info = ui.InfoScreen = Make.Add<InfoPopup>("InfoPopup", u);
 		info.SlideGroup = Make.Obj("SlideGroup", info.transform);
@@ -243,10 +268,12 @@ static class TopDownScene
 			c.WrongColor = wrong;
 			for (int k = 1; k <= 4; k++)
 			{
-				// Each option is a button whose event calls OnOptionSelected(k) (call MCQConroller<i> OnOptionSelected <k>).
-				var img = Make.Add<Image>("Option" + k, c.transform);
-				c.ImageList.Add(img);
-				c.Options.Add(Make.Text("Text", img.transform));
+				// Each option is a button whose event calls OnOptionSelected(k): click Card<i>Option<k>.
+				int option = k;
+				var b = Make.Button("Card" + i + "Option" + k, c.transform);
+				b.onClick.AddListener(() => c.OnOptionSelected(option));
+				c.ImageList.Add(b.image);
+				c.Options.Add(Make.Text("Text", b.transform));
 			}
 			q.McqList.Add(c);
 			q.McqPointers.Add(Make.Obj("McqPointer" + i, g));

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI: text, images, buttons, toggles, sliders, layout, events and pointer handlers.
+// Stand-in for Unity's UI: text, images, buttons, toggles, sliders, layout, events, pointer handlers and event triggers.
 using System;
 using System.Collections.Generic;
 
@@ -24,7 +24,9 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-	public class PointerEventData
+	public class BaseEventData { }
+
+	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position;
 	}
@@ -34,6 +36,31 @@ namespace UnityEngine.EventSystems
 	public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler { void OnEndDrag(PointerEventData eventData); }
+
+	public enum EventTriggerType { PointerDown, PointerUp }
+
+	// A scene's hold button: its entries' callbacks run on the pointer events they name.
+	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	{
+		public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData> { }
+
+		public class Entry
+		{
+			public EventTriggerType eventID;
+			public TriggerEvent callback = new TriggerEvent();
+		}
+
+		public List<Entry> triggers = new List<Entry>();
+
+		public void OnPointerDown(PointerEventData eventData) { Fire(EventTriggerType.PointerDown, eventData); }
+		public void OnPointerUp(PointerEventData eventData) { Fire(EventTriggerType.PointerUp, eventData); }
+
+		void Fire(EventTriggerType id, BaseEventData eventData)
+		{
+			foreach (var entry in triggers)
+				if (entry.eventID == id) entry.callback.Invoke(eventData);
+		}
+	}
 }
 
 namespace UnityEngine.UI
