@@ -20,11 +20,11 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		double playingUntil = -1;
-		bool paused;
 
 		// A started clip counts as playing for its length (a looping one, until stopped).
 		public bool isPlaying { get { return !paused && (playingUntil < 0 ? false : loop || Engine.time < playingUntil); } }
 		public AudioClip lastPlayed { get; private set; }
+		public bool paused { get; private set; }
 
 		public void Play()
 		{
@@ -32,6 +32,7 @@ namespace UnityEngine
 			paused = false;
 			lastPlayed = clip;
 			playingUntil = Engine.time + clip.length;
+			Host.Log("sound " + clip.name);
 		}
 
 		public void PlayOneShot(AudioClip oneShot)
@@ -39,12 +40,14 @@ namespace UnityEngine
 			if (oneShot == null) return;
 			lastPlayed = oneShot;
 			playingUntil = System.Math.Max(playingUntil, Engine.time + oneShot.length);
+			Host.Log("sound " + oneShot.name);
 		}
 
 		public void Pause()
 		{
 			if (!isPlaying) return;
 			paused = true;
+			Host.Log("sound " + lastPlayed.name + " paused");
 		}
 
 		public void Stop() { paused = false; playingUntil = -1; }
