@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using Assets.UltimateIsometricToolkit.Scripts.Core;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -62,7 +63,7 @@ public static class Commands
 				Host.Drag(target, new Vector2(float.Parse(words[2]), float.Parse(words[3])));
 				return "";
 			case "show":
-				return Show();
+				return words.Length > 1 ? Show(string.Join(" ", words.Skip(1))) : Show();
 			case "quit":
 				Application.Quit();
 				return "";
@@ -96,21 +97,60 @@ public static class Commands
 		var text = new StringBuilder("scene " + scene.name + " (" + scene.buildIndex + ")\n");
 		foreach (var go in Host.Objects.Where(g => g.activeInHierarchy))
 		{
-			var scripts = go.GetComponents<MonoBehaviour>().Where(s => s.GetType().Assembly.GetName().Name == "Game").Select(s => s.GetType().Name).ToList();
+			var scripts = Scripts(go);
 			var label = go.GetComponent<Text>();
-			if (scripts.Count == 0 && (label == null || !label.enabled))
+			if (scripts == "" && (label == null || !label.enabled))
 				continue;
-			var path = go.name;
-			for (var t = go.transform.parent; t != null; t = t.parent)
-				path = t.name + "/" + path;
-			text.Append(path);
-			if (scripts.Count > 0)
-				text.Append(" [" + string.Join(", ", scripts) + "]");
+			text.Append(Path(go) + scripts);
 			if (label != null && label.enabled)
 				text.Append(" \"" + label.text + "\"");
 			text.Append('\n');
 		}
 		text.Append("prefs: " + string.Join(", ", Host.Prefs.Select(p => p.Key + "=" + p.Value)));
 		return text.ToString();
+	}
+
+	// One object, active or not, as the player would see and hear it.
+	static string Show(string name)
+	{
+		var text = new StringBuilder();
+		foreach (var go in Host.Objects.Where(g => g.name == name))
+		{
+			var t = go.transform;
+			var iso = go.GetComponent<IsoTransform>();
+			text.Append(Path(go) + Scripts(go) + (go.activeInHierarchy ? " active" : " hidden") + " position " + (iso != null ? iso.Position : t.position) + " rotation " + t.eulerAngles + " scale " + t.localScale);
+			var image = go.GetComponent<Image>();
+			var renderer = go.GetComponent<SpriteRenderer>();
+			var sprite = image != null ? image.sprite : renderer != null ? renderer.sprite : null;
+			if (sprite != null)
+				text.Append(" sprite " + sprite.name);
+			var label = go.GetComponent<Text>();
+			if (label != null && label.enabled)
+				text.Append(" \"" + label.text + "\"");
+			var slider = go.GetComponent<Slider>();
+			if (slider != null)
+				text.Append(" value " + slider.value);
+			var camera = go.GetComponent<Camera>();
+			if (camera != null)
+				text.Append(" size " + camera.orthographicSize);
+			foreach (var sound in go.GetComponents<AudioSource>())
+				text.Append(" sound " + ((sound.lastPlayed ?? sound.clip)?.name ?? "none") + (sound.isPlaying ? " playing" : sound.paused ? " paused" : " stopped"));
+			text.Append('\n');
+		}
+		return text.Length > 0 ? text.ToString().TrimEnd() : "no object " + name;
+	}
+
+	static string Path(GameObject go)
+	{
+		var path = go.name;
+		for (var t = go.transform.parent; t != null; t = t.parent)
+			path = t.name + "/" + path;
+		return path;
+	}
+
+	static string Scripts(GameObject go)
+	{
+		var names = go.GetComponents<MonoBehaviour>().Where(s => s.GetType().Assembly.GetName().Name == "Game").Select(s => s.GetType().Name).ToList();
+		return names.Count > 0 ? " [" + string.Join(", ", names) + "]" : "";
 	}
 }
