@@ -93,8 +93,10 @@ public class TopDownTests : GameTest
 		Assert.False(On("TutorialScreen"));
 		Run("wait 0.6");
 		Assert.True(On("TutorialScreen"));
+		Assert.True(AudioHandler.Instance.audioSource_bg.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("TERMS_AGREED"));
 		var page = GameObject.Find("TutorialScreen").GetComponent<Image>();
+		Assert.Equal("Instruction1", page.sprite.name);
 		Run("click TutorialNextButton");
 		Assert.Equal("Instruction2", page.sprite.name);
 		Run("click TutorialNextButton");

@@ -17,6 +17,7 @@ static class TopDownScene
 
 		var audio = Make.Add<AudioHandler>("AudioHandler");
 		audio.audioSource_bg = audio.gameObject.AddComponent<AudioSource>();
+		audio.audioSource_bg.loop = true;
 		audio.audioSource_effects = audio.gameObject.AddComponent<AudioSource>();
 		audio.topDownbgMusic = Make.Art<AudioClip>("topDownbgMusic");
 		audio.buttonSound = Make.Art<AudioClip>("buttonSound");
@@ -147,6 +148,7 @@ static class TopDownScene
 		tut.Instruction2 = Make.Art<Sprite>("Instruction2");
 		tut.Instruction3 = Make.Art<Sprite>("Instruction3");
 		tut.Instruction4 = Make.Art<Sprite>("Instruction4");
+		tut.TutorialScreen.GetComponent<Image>().sprite = tut.Instruction1;
 		tut.RuleScreen = Page("RuleScreen", tt, "Rules of the road");
 		tut.RuleNextButton = Btn("RuleNextButton", tut.RuleScreen.transform, "Next");
 		tut.ArrowScreen = Page("ArrowScreen", tt, "Press Up to drive");
