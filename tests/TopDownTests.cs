@@ -299,7 +299,7 @@ public class TopDownTests : GameTest
 		Drive(140, 60);
 		Run("press RightArrow");
 		Drive(275, 60);
-		Run("press LeftArrow");
+		Run("release RightArrow", "press LeftArrow");
 		Drive(500, 60);
 		Run("wait 0.1", "click SummeryNextButton", "wait 0.1");
 		Answer(UI.McqScreen3, true);
@@ -307,12 +307,14 @@ public class TopDownTests : GameTest
 		Run("click HeadLightNextButton", "wait 1.9");
 		Assert.True(On("Warning"));
 		Run("wait 0.2");
-		Drive(372, 60);
+		Drive(358, 60);
+		Run("release LeftArrow", "press RightArrow");
+		Drive(427, 60);
 		Stop();
 		Drive(500, 60);
 		Assert.Equal("CHECK TOTAL SCORE", s.ButtonText.text);
 		Run("click SummeryNextButton");
-		Assert.Equal(new[] { "5", "0", "500", "0", "5", "-250", "5", "2", "1", "150", "1800" }, new[] { s.CQ1.text, s.WQ1.text,
+		Assert.Equal(new[] { "5", "0", "500", "0", "5", "-250", "5", "4", "1", "350", "1800" }, new[] { s.CQ1.text, s.WQ1.text,
 			s.SQ1.text, s.CQ2.text, s.WQ2.text, s.SQ2.text, s.CH1.text, s.CH3.text, s.WH3.text, s.SH3.text, s.FinalTotal.text });
 		Run("click FinalSummeryOkButton");
 		Assert.True(On("Grade3") && !On("Grade2") && !On("Grade1"));
@@ -349,7 +351,7 @@ public class TopDownTests : GameTest
 		Run("release DownArrow");
 		Assert.Equal(Lane.Lane2, Car.currentLane);
 		// Near the highway's end (as a reset puts the car), with the highway on as its entry zone turns it.
-		TopDownCarLevelController.Instance.UpdateLastResetPos(285);
+		TopDownCarLevelController.Instance.UpdateLastResetPos(417);
 		TopDownCarLevelController.Instance.ResetCar();
 		Car.IsHighway = true;
 		Key("LeftArrow");
@@ -362,7 +364,7 @@ public class TopDownTests : GameTest
 		Key("RightArrow");
 		Assert.Equal(Lane.Lane4, Car.currentLane);
 		Assert.Equal(1.72f, Car.transform.position.x, 1);
-		Drive(290);
+		Drive(422);
 		Assert.False(Car.IsHighway);
 		Assert.Equal("Slow down and change the lane carefully.", UI.Rulepopup.RuleBreakText.text);
 		Assert.Equal(Lane.Lane2, Car.currentLane);
@@ -384,14 +386,14 @@ public class TopDownTests : GameTest
 		Assert.True(Car.CanMove);
 		Assert.Equal(100, UI.SpeedoMeter.CurrentSpeed, 3);
 		Car.IsHighway = false;
-		TopDownCarLevelController.Instance.UpdateLastResetPos(210);
+		TopDownCarLevelController.Instance.UpdateLastResetPos(357);
 		TopDownCarLevelController.Instance.ResetCar();
-		Drive(240);
+		Drive(380);
 		Assert.Equal("Work in progress. Speed limit 70kph.", UI.InfoScreen.InfoText.text);
 		Assert.Equal(500, Scores.Score);
-		Assert.Equal(218, Y);
+		Assert.Equal(358, Y);
 		Run("click OkButton");
-		Drive(229);
+		Drive(369);
 		Assert.Equal(600, Scores.Score);
 	}
 

@@ -3,10 +3,10 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-// Scene 6: the top-down car game. The road runs up the y axis: level 1 (town: school, zebra, signal, phone, fog)
-// to the first summary at 135, level 2 (overtaking, the highway with the ambulance, work ahead and a broken-down
-// car, a soiled patch, the old bridge, night) to 345, level 3 (a night signal) to the last summary at 400 and the
-// finish at 410. Lanes: x -1.72, -0.6, 0.6, 1.72.
+// Scene 6: the top-down car game. The road runs up the y axis, its levels as the summaries name them: CITY LIMIT
+// (school, zebra, signal, phone, fog) to the first summary at 135; OLD BRIDGE (overtaking, an ambulance, a slow car,
+// a soiled patch, the old bridge, night) to 345; HIGHWAY (at night: work ahead, a broken-down car, a yellow line;
+// then a night signal) to the last summary at 455 and the finish at 465. Lanes: x -1.72, -0.6, 0.6, 1.72.
 static class TopDownScene
 {
 	static Transform road;
@@ -396,32 +396,20 @@ static class TopDownScene
 		Zone("Fog", Rules.FoggyRoad, 118);
 		Zone("Summery1", Rules.Summery, 135, false, 1);
 
-		// Level 2: overtaking, the highway with the ambulance, work ahead and a broken-down car, the old bridge.
+		// Level 2: the old bridge road: overtaking, an ambulance, a slow car, a soiled patch, the old bridge, then night.
+		// The ambulance's spawn (153), its and the slow car's restart point (166.5) and the slow car's end (278) are
+		// fixed in the scripts.
 		Zone("Overtake", Rules.OvertakeSlowObject, 145, true);
 		Car("SlowCar", Rules.OvertakeSlowObject, 0, -0.6f, 150, 0, false, true);
 		Zone("OvertakeEnd", Rules.OvertakeSlowObject, 152);
-		Zone("Highway", Rules.Highway, 158, true);
-		Zone("HighwayAhead", Rules.Highway, 158, false, 1);
 		Zone("Ambulance", Rules.Ambulance, 165, true);
 		level.Ambulance = Car("Ambulance", Rules.Ambulance, 0, -0.6f, 153, 15, false, false);
 		var act = Make.Add<AmbulanceTrigger>("AmbulanceTrigger", level.Ambulance.transform);
 		act.transform.localPosition = new Vector3(0, 5, 0);
 		Box(act, 0.8f, 8);
 		Zone("AmbulanceEnd", Rules.Ambulance, 215);
-		var work = Zone("WorkAhead", Rules.WorkAhead, 222, true);
-		Zone("WorkSpeed", Rules.WorkAhead, 228, false, 70, work.transform).IsSpeedTracker = true;
-		Zone("WorkSite", Rules.WorkAhead, 233, false, 0, work.transform, -0.6f, 0.8f);
-		Zone("BreakDown", Rules.BreakDownCarOnLeft, 238, true);
-		var broken = Zone("BreakDownCar", Rules.BreakDownCarOnLeft, 246, false, 0, null, -0.6f, 0.8f);
-		var anim = broken.gameObject.AddComponent<SpriteRenderer>().gameObject.AddComponent<BreakDownCarAnimator>();
-		anim.s1 = Make.Art<Sprite>("BreakDownCar1");
-		anim.s2 = Make.Art<Sprite>("BreakDownCar2");
-		Zone("BreakDownPass", Rules.BreakDownCarOnLeft, 246, false, 1, null, 0.6f, 0.8f);
 		Zone("HighwayCars", Rules.OppMovingCar, 250, true, 2);
 		level.HighwayCar3 = Car("HighwayCar", Rules.Highway, 2, -0.6f, 262, 4, false, false);
-		Zone("YellowLine", Rules.HighwayYellow, 255, true);
-		Zone("YellowLineEnd", Rules.HighwayYellow, 270);
-		Zone("HighwayEnd", Rules.Highway, 280);
 		Zone("SoiledPatch", Rules.SlowDownOnSoiledPatch, 285, true);
 		Zone("SoiledPatchCheck", Rules.SlowDownOnSoiledPatch, 290);
 		Zone("BridgeAhead", Rules.OldBridgeAhead, 295);
@@ -434,10 +422,24 @@ static class TopDownScene
 		Zone("Night", Rules.NightTime, 338);
 		Zone("Summery2", Rules.Summery, 345, false, 2);
 
-		// Level 3: at night.
-		Timed("NightSignal", Rules.KnowYourSignal, 370, 378, true);
-		level.NightSignal = Signal("NightSignalControler", 378);
-		Zone("Summery3", Rules.Summery, 400, false, 3);
-		Zone("Finish", Rules.LevelComplete, 410);
+		// Level 3: the highway at night, with work ahead, a broken-down car and a yellow line; off it, a night signal.
+		Zone("Highway", Rules.Highway, 352, true);
+		Zone("HighwayAhead", Rules.Highway, 352, false, 1);
+		var work = Zone("WorkAhead", Rules.WorkAhead, 362, true);
+		Zone("WorkSpeed", Rules.WorkAhead, 368, false, 70, work.transform).IsSpeedTracker = true;
+		Zone("WorkSite", Rules.WorkAhead, 373, false, 0, work.transform, -0.6f, 0.8f);
+		Zone("BreakDown", Rules.BreakDownCarOnLeft, 378, true);
+		var broken = Zone("BreakDownCar", Rules.BreakDownCarOnLeft, 386, false, 0, null, -0.6f, 0.8f);
+		var anim = broken.gameObject.AddComponent<SpriteRenderer>().gameObject.AddComponent<BreakDownCarAnimator>();
+		anim.s1 = Make.Art<Sprite>("BreakDownCar1");
+		anim.s2 = Make.Art<Sprite>("BreakDownCar2");
+		Zone("BreakDownPass", Rules.BreakDownCarOnLeft, 386, false, 1, null, 0.6f, 0.8f);
+		Zone("YellowLine", Rules.HighwayYellow, 392, true);
+		Zone("YellowLineEnd", Rules.HighwayYellow, 405);
+		Zone("HighwayEnd", Rules.Highway, 412);
+		Timed("NightSignal", Rules.KnowYourSignal, 425, 433, true);
+		level.NightSignal = Signal("NightSignalControler", 433);
+		Zone("Summery3", Rules.Summery, 455, false, 3);
+		Zone("Finish", Rules.LevelComplete, 465);
 	}
 }
