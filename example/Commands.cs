@@ -20,6 +20,7 @@ public static class Commands
 		Host.RegisterScene("CycleCar", 4, CycleCarScene.Build);
 		Host.RegisterScene("FinalCar", 5, FinalCarScene.Build);
 		Host.RegisterScene("TopDown", 6, TopDownScene.Build);
+		Host.RegisterScene("Tweens", 7, TweensScene.Build);
 		SceneManager.LoadScene(0);
 		Host.Step();
 	}

@@ -15,33 +15,26 @@ public class SmallBehaviourTests : GameTest
 	[Fact]
 	public void J42_BasicsMovesBothCubesThereAndBackForever()
 	{
-		var a = new GameObject("CubeA").transform;
-		var b = new GameObject("CubeB").transform;
-		a.position = new Vector3(1, 0, 0);
-		var basics = new GameObject("Basics").AddComponent<Basics>();
-		basics.cubeA = a;
-		basics.cubeB = b;
-		Host.Run(1.05f);
-		Near(new Vector3(-1, 2, 0), a.position);
-		Near(new Vector3(-2, 2, 0), b.position);
-		Host.Run(1);
-		Near(new Vector3(1, 0, 0), a.position);
-		Near(Vector3.zero, b.position);
-		Host.Run(1);
-		Near(new Vector3(-2, 2, 0), b.position);
+		Run("load Tweens", "wait 1");
+		Near(new Vector3(-2, 2, 0), Obj("CubeA").transform.position);
+		Near(new Vector3(0, 2, 0), Obj("CubeB").transform.position);
+		Run("wait 1");
+		Near(Vector3.zero, Obj("CubeA").transform.position);
+		Near(new Vector3(2, 0, 0), Obj("CubeB").transform.position);
+		Run("wait 1");
+		Near(new Vector3(0, 2, 0), Obj("CubeB").transform.position);
 	}
 
 	[Fact]
 	public void J42_SequencesMovesTurnsAndScalesItsTargetIn2Seconds()
 	{
-		var target = new GameObject("Target").transform;
-		new GameObject("Sequences").AddComponent<Sequences>().target = target;
-		Host.Run(2);
-		Near(new Vector3(4, 2, 0), target.position);
+		Run("load Tweens", "wait 2");
+		var target = Obj("Target").transform;
+		Near(new Vector3(8, 2, 0), target.position);
 		Assert.InRange(target.localScale.y, 0.19f, 0.25f);
 		Assert.InRange(target.rotation.eulerAngles.y, 134f, 136f);
-		Host.Run(2);
-		Near(Vector3.zero, target.position);
+		Run("wait 2");
+		Near(new Vector3(4, 0, 0), target.position);
 		Assert.InRange(target.localScale.y, 0.95f, 1f);
 	}
 
