@@ -1,5 +1,3 @@
-using Assets.UltimateIsometricToolkit.Scripts.Core;
-using UltimateIsometricToolkit.physics;
 using UnityEngine;
 using Xunit;
 
@@ -59,22 +57,6 @@ public class SmallBehaviourTests : GameTest
 	[Fact]
 	public void J43_TestFlagsThePlayersCollisionAndTheBubblePulses()
 	{
-		var wall = new GameObject("Wall");
-		wall.AddComponent<IsoTransform>();
-		wall.AddComponent<IsoBoxCollider>();
-		var test = wall.AddComponent<Test>();
-		var player = new GameObject("Player") { tag = "Player" };
-		player.AddComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
-		player.AddComponent<IsoBoxCollider>();
-		Host.Step();
-		Assert.False(test.IsCollided);
-		player.GetComponent<IsoTransform>().Position = Vector3.zero;
-		Host.Step();
-		Assert.True(test.IsCollided);
-		player.GetComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
-		Host.Step();
-		Assert.False(test.IsCollided);
-
 		Commands.Run("load CycleCar");
 		Commands.Run("call UIHandler showPopup_CyclePuzzle");
 		Host.Step();
@@ -84,5 +66,17 @@ public class SmallBehaviourTests : GameTest
 		Assert.True(bubble.transform.localScale.x > 1.05f);
 		bubble.deactivate();
 		Assert.Equal(1f, bubble.transform.localScale.x);
+
+		var log = "";
+		Host.Log = line => log += line + "\n";
+		Run("load BoyWalk", "press DownArrow", "wait 0.1");
+		var test = Obj("Test").GetComponent<Test>();
+		Assert.False(test.IsCollided);
+		Run("wait 0.2", "release DownArrow");
+		Host.Log = System.Console.WriteLine;
+		Assert.True(test.IsCollided);
+		Assert.Contains("Test enters collision with SimpleIsoObjectController", log);
+		Run("press UpArrow", "wait 0.4", "release UpArrow");
+		Assert.False(test.IsCollided);
 	}
 }

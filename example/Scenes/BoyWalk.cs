@@ -2,7 +2,8 @@ using UnityEngine;
 using UltimateIsometricToolkit.controller;
 
 // Scene 1: the walking game. The boy (SimpleIsoObjectController, Speed 5) starts at (0, 0, 0) on the south
-// footpath (z 0) facing forward (+x); the road lies between z 1.5 and 8.5, the north footpath at z 10.
+// footpath (z 0) facing forward (+x); a solid wall (Test) stands just behind him at x -2. The road lies between
+// z 1.5 and 8.5, the north footpath at z 10.
 // Route: points at x 5; the road edge (footpath rule) along x 0-13; look left-right at x 15, crossing north;
 // signal ahead (Id 99) at x 20; the signal's zone at x 25 (green 3 s after leaving it), its crossing south
 // through the SignalController (z 3-6); zebra ahead at (25, 0, 0); off the zebra Id 2 (x 29-33) and Id 1
@@ -56,6 +57,7 @@ static class BoyWalkScene
 		boy.gameObject.AddComponent<Animator>();
 		boy.Speed = 5;
 		boy.playerButtonControllers = ui.HUD.GetComponent<HUD>().controllerPad.GetComponentsInChildren<PlayerButtonController>();
+		ClassicScene.Box(Make.Add<Test>("Test").gameObject, new Vector3(-2, 0, 0), new Vector3(1, 1, 3), false);
 
 		ClassicScene.Zone("RuleController_Points", Rules.None, new Vector3(5, 0, 0), new Vector3(1, 1, 3)).isGainingPoints = true;
 		ClassicScene.Zone("RuleController_Footpath", Rules.WalkOnFootpath, new Vector3(6.5f, 0, 2), new Vector3(13, 1, 1));
