@@ -7,7 +7,8 @@ using UltimateIsometricToolkit.physics;
 // UI() builds: Main Camera; AudioHandler (two AudioSources, blank clips named after their fields); ScoreManager;
 // HUD (TimerText, ScoreText, AudioButton with AudioOn/AudioOff, PauseButton, PausedPopup, ControllerPad with the
 // arrow hold buttons ForwardButton/BackButton/LeftButton/RightButton); and the UIHandler object holding
-// SplashScreen, CrossMark, Loader, NotificationText, WellDonePopup, WellDoneContinuePopup, CarGamePopups
+// SplashScreen, CrossMark, Loader, NotificationText, WellDonePopup, WellDoneContinuePopup (ShowHideGameobject
+// replays its showing, score and cheer, 0.5 s after it first shows; all its buttons leave the scene), CarGamePopups
 // (Wrong, Overlay, Effect, Popup, hint boards), AreUSurePopup, AndroidBackButton, InGameController (Arrow,
 // LookButton), BrakeButton, AcceleratorButton and the tutorials. Popups, screens and pedals start inactive.
 // A scene builds its own objects and popups after UI() and sets the UIHandler fields it needs on the returned
@@ -74,6 +75,7 @@ static class ClassicScene
 
 		ui.popup_wellDone = WellDone("WellDonePopup", u);
 		ui.popup_wellDoneContinue = WellDone("WellDoneContinuePopup", u);
+		ui.popup_wellDoneContinue.gameObject.AddComponent<ShowHideGameobject>();
 
 		ui.BrakeButton = Make.Add<PlayerButtonController>("BrakeButton", u, false);
 		ui.AcceleratorButton = Make.Add<PlayerButtonController>("AcceleratorButton", u, false);
