@@ -1,5 +1,3 @@
-using Assets.UltimateIsometricToolkit.Scripts.Core;
-using UltimateIsometricToolkit.physics;
 using UnityEngine;
 using Xunit;
 
@@ -15,33 +13,26 @@ public class SmallBehaviourTests : GameTest
 	[Fact]
 	public void J42_BasicsMovesBothCubesThereAndBackForever()
 	{
-		var a = new GameObject("CubeA").transform;
-		var b = new GameObject("CubeB").transform;
-		a.position = new Vector3(1, 0, 0);
-		var basics = new GameObject("Basics").AddComponent<Basics>();
-		basics.cubeA = a;
-		basics.cubeB = b;
-		Host.Run(1.05f);
-		Near(new Vector3(-1, 2, 0), a.position);
-		Near(new Vector3(-2, 2, 0), b.position);
-		Host.Run(1);
-		Near(new Vector3(1, 0, 0), a.position);
-		Near(Vector3.zero, b.position);
-		Host.Run(1);
-		Near(new Vector3(-2, 2, 0), b.position);
+		Run("load Tweens", "wait 1");
+		Near(new Vector3(-2, 2, 0), Obj("CubeA").transform.position);
+		Near(new Vector3(0, 2, 0), Obj("CubeB").transform.position);
+		Run("wait 1");
+		Near(Vector3.zero, Obj("CubeA").transform.position);
+		Near(new Vector3(2, 0, 0), Obj("CubeB").transform.position);
+		Run("wait 1");
+		Near(new Vector3(0, 2, 0), Obj("CubeB").transform.position);
 	}
 
 	[Fact]
 	public void J42_SequencesMovesTurnsAndScalesItsTargetIn2Seconds()
 	{
-		var target = new GameObject("Target").transform;
-		new GameObject("Sequences").AddComponent<Sequences>().target = target;
-		Host.Run(2);
-		Near(new Vector3(4, 2, 0), target.position);
+		Run("load Tweens", "wait 2");
+		var target = Obj("Target").transform;
+		Near(new Vector3(8, 2, 0), target.position);
 		Assert.InRange(target.localScale.y, 0.19f, 0.25f);
 		Assert.InRange(target.rotation.eulerAngles.y, 134f, 136f);
-		Host.Run(2);
-		Near(Vector3.zero, target.position);
+		Run("wait 2");
+		Near(new Vector3(4, 0, 0), target.position);
 		Assert.InRange(target.localScale.y, 0.95f, 1f);
 	}
 
@@ -63,22 +54,6 @@ public class SmallBehaviourTests : GameTest
 	[Fact]
 	public void J43_TestFlagsThePlayersCollisionAndTheBubblePulses()
 	{
-		var wall = new GameObject("Wall");
-		wall.AddComponent<IsoTransform>();
-		wall.AddComponent<IsoBoxCollider>();
-		var test = wall.AddComponent<Test>();
-		var player = new GameObject("Player") { tag = "Player" };
-		player.AddComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
-		player.AddComponent<IsoBoxCollider>();
-		Host.Step();
-		Assert.False(test.IsCollided);
-		player.GetComponent<IsoTransform>().Position = Vector3.zero;
-		Host.Step();
-		Assert.True(test.IsCollided);
-		player.GetComponent<IsoTransform>().Position = new Vector3(5, 0, 0);
-		Host.Step();
-		Assert.False(test.IsCollided);
-
 		Commands.Run("load CycleCar");
 		Commands.Run("call UIHandler showPopup_CyclePuzzle");
 		Host.Step();
@@ -88,5 +63,17 @@ public class SmallBehaviourTests : GameTest
 		Assert.True(bubble.transform.localScale.x > 1.05f);
 		bubble.deactivate();
 		Assert.Equal(1f, bubble.transform.localScale.x);
+
+		var log = "";
+		Host.Log = line => log += line + "\n";
+		Run("load BoyWalk", "press DownArrow", "wait 0.1");
+		var test = Obj("Test").GetComponent<Test>();
+		Assert.False(test.IsCollided);
+		Run("wait 0.2", "release DownArrow");
+		Host.Log = System.Console.WriteLine;
+		Assert.True(test.IsCollided);
+		Assert.Contains("Test enters collision with SimpleIsoObjectController", log);
+		Run("press UpArrow", "wait 0.4", "release UpArrow");
+		Assert.False(test.IsCollided);
 	}
 }
