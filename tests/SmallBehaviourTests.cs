@@ -44,8 +44,7 @@ public class SmallBehaviourTests : GameTest
 		Run("pinch 100");
 		Assert.Equal(size + 5, Camera.main.orthographicSize, 3);
 
-		Commands.Run("call Level1Controller OnRuleComplete");
-		Host.Step();
+		Run("click PlayButton", "click NextButton", "wait 0.1", "click Button_right_1", "click Button_right_2", "click Button_right_3", "click Button_right_4", "wait 2.1");
 		var tutorial = GameObject.Find("TutorialBoyWalk").GetComponent<KidTutorial>();
 		Assert.All(tutorial.appKeys, key => Assert.True(key.activeSelf));
 		Assert.False(tutorial.keyboardKey.activeSelf);
