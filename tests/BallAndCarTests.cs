@@ -20,14 +20,14 @@ public class BallAndCarTests : GameTest
 		Run("wait 0.2");
 		Assert.True(On("ChooseAreaToPlayPopup"));
 		Assert.Equal(new Vector3(56, 0, 20), Boy);
-		Run("call ChooseAreaToPlayPopup callback_closeToRoad", "wait 1.5");
+		Run("click RoadButton", "wait 1.5");
 		Assert.True(Car.z < 40);
 		Until("CrossMark");
 		Run("wait 1.1");
 		Assert.True(On("DontPlayCloseToRoadPopup"));
 		Run("wait 1.5", "click ContinueButton");
 		Assert.Equal(-10, Score);
-		Run("wait 4.1", "call ChooseAreaToPlayPopup callback_park", "wait 2.3");
+		Run("wait 4.1", "click ParkButton", "wait 2.3");
 		Assert.True(Boy.x <= 49.5f);
 		Assert.Equal(90, Score);
 		Run("wait 2.6");
@@ -47,7 +47,7 @@ public class BallAndCarTests : GameTest
 		Run("load BoyWithBall", "wait 2", "call BallBoyLevelConroller MoveBoyToRoad", "wait 3");
 		Assert.True(On("ParkerCarsPopup"));
 		Assert.False(On("ChooseAreaToPlayPopup"));
-		Run("call ParkerCarsPopup callback_continue", "wait 3.9");
+		Run("click ContinueButton", "wait 3.9");
 		Assert.Equal(-10, Score);
 		Assert.True(Boy.z > 31);
 		Run("wait 0.2");
@@ -59,7 +59,7 @@ public class BallAndCarTests : GameTest
 	{
 		Run("load Car", "wait 0.1");
 		var boy = Level2Controller.Instance.Boy;
-		Run("call HelpFatherFollowRulePopup callback_continue", "wait 3.9");
+		Run("click ContinueButton", "wait 3.9");
 		Assert.False(On("WearSeatBeltPopup"));
 		Run("wait 0.2");
 		Assert.True(On("WearSeatBeltPopup"));
@@ -76,7 +76,7 @@ public class BallAndCarTests : GameTest
 	[Fact]
 	public void J21_SkippingTheBeltAndTheSlowDownTakeTenEach()
 	{
-		Run("load Car", "wait 0.1", "call HelpFatherFollowRulePopup callback_continue", "wait 4.1",
+		Run("load Car", "wait 0.1", "click ContinueButton", "wait 4.1",
 			"click ContinueButton", "wait 3.1", "click SkipButton");
 		Assert.Equal(-20, Score);
 		Assert.True(On("WellDonePopup"));
@@ -87,7 +87,7 @@ public class BallAndCarTests : GameTest
 	{
 		Run("load BoyWithBall", "wait 4.5");
 		Assert.Equal(new Vector3(56, 0, 20), Boy);
-		Run("call ChooseAreaToPlayPopup callback_closeToRoad", "wait 1.5");
+		Run("click RoadButton", "wait 1.5");
 		float z = Car.z;
 		Run("wait 0.5");
 		Assert.True(Car.z < z - 4);
@@ -95,7 +95,7 @@ public class BallAndCarTests : GameTest
 		Assert.Equal(new Vector3(63, 0, 60), Car);
 		Run("wait 1");
 		Assert.Equal(new Vector3(56, 0, 20), Boy);
-		Run("wait 1.5", "click ContinueButton", "wait 4.1", "call ChooseAreaToPlayPopup callback_closeToRoad");
+		Run("wait 1.5", "click ContinueButton", "wait 4.1", "click RoadButton");
 		Until("DontPlayCloseToRoadPopup");
 		Assert.True(On("DontPlayCloseToRoadPopup"));
 	}
@@ -105,9 +105,9 @@ public class BallAndCarTests : GameTest
 	{
 		Run("load BoyWithBall", "wait 1", "call BallBoyLevelConroller MoveBoyToRoad");
 		Until("ParkerCarsPopup");
-		Run("call ParkerCarsPopup callback_continue", "wait 4.1");
+		Run("click ContinueButton", "wait 4.1");
 		Assert.True(On("ChooseAreaToPlayPopup"));
-		Run("call ChooseAreaToPlayPopup callback_closeToRoad");
+		Run("click RoadButton");
 		Until("DontPlayCloseToRoadPopup");
 		Run("wait 1.5", "click ContinueButton", "wait 1", "call BallBoyLevelConroller MoveBoyToRoad");
 		Until("CrossMark");

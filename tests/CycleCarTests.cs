@@ -13,10 +13,10 @@ public class CycleCarTests : GameTest
 	static float Z { get { return Obj("PlayerCarController").transform.position.z; } }
 
 	// Play, the quiz all right, the tutorial, Continue: the cycle rides from z 0.
-	static void Ride()
+	internal static void Ride()
 	{
-		Run("load CycleCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
-			"click Button_right_3\nclick Button_right_4\nwait 7\ncall HaveSafeBikeRidePopup callback_continue");
+		Run("load CycleCar\nwait 1\nclick PlayButton\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
+			"click Button_right_3\nclick Button_right_4\nwait 7\nclick ContinueButton");
 	}
 
 	[Fact]
@@ -24,7 +24,7 @@ public class CycleCarTests : GameTest
 	{
 		Run("load CycleCar\nwait 1");
 		Assert.Equal("02:00", Obj("TimerText").GetComponent<Text>().text);
-		Run("call SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
+		Run("click PlayButton\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
 		Assert.Equal(40, Score);
 		Run("wait 2.1");
 		Assert.Equal("wellDoneAfterRules", AudioHandler.Instance.audioSource_effects.lastPlayed.name);
@@ -32,7 +32,7 @@ public class CycleCarTests : GameTest
 		Assert.True(Obj("TutorialCycle").activeSelf);
 		Run("wait 4");
 		Assert.False(Obj("TutorialCycle").activeSelf);
-		Run("call HaveSafeBikeRidePopup callback_continue\nwait 2");
+		Run("click ContinueButton\nwait 2");
 		Assert.Equal("01:58", Obj("TimerText").GetComponent<Text>().text);
 		Assert.True(Obj("BrakeButton").activeSelf && Obj("AcceleratorButton").activeSelf);
 		Assert.InRange(Z, 9.9f, 10.1f);
@@ -53,7 +53,7 @@ public class CycleCarTests : GameTest
 		Assert.Equal(Vector3.zero, Obj("NotificationText").transform.localScale);
 		Assert.True(Shown("CycleSlowDownPopup"));
 		Assert.StartsWith("Slowdown at intersections!", Obj("Message").GetComponent<Text>().text);
-		Run("call CycleSlowDownPopup callback_continue\nwait 1");
+		Run("click ContinueButton\nwait 1");
 		Assert.Equal(30, Score);
 		Assert.True(Z > stop + 4);
 	}
@@ -67,7 +67,7 @@ public class CycleCarTests : GameTest
 			var w = p.Split(' ');
 			Run("call UIHandler ShowPopup " + w[0] + "\nwait 2.6");
 			Assert.True(Shown(w[1]));
-			Run("call " + w[1] + " callback_continue");
+			Run("click ContinueButton");
 			Assert.False(Obj(w[1]).activeSelf);
 		}
 		Assert.Equal(10, Score);
@@ -81,20 +81,20 @@ public class CycleCarTests : GameTest
 	public void J25_PhoneAndLoudMusicAnswers()
 	{
 		Ride();
-		Run("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_accept");
+		Run("call UIHandler showPopup_phoneCall\nclick AcceptButton");
 		Assert.StartsWith("Do Not\nuse cell phones", Obj("Title").GetComponent<Text>().text);
 		float z = Z;
-		Run("wait 1\ncall CaughtByPolicePopup callback_continue");
+		Run("wait 1\nclick ContinueButton");
 		Assert.Equal(z, Z);
 		Assert.Equal(30, Score);
-		Run("call UIHandler showPopup_phoneCall\ncall PhoneRingingPopup callback_decline");
+		Run("call UIHandler showPopup_phoneCall\nclick DeclineButton");
 		Assert.Equal(130, Score);
-		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.1\nwait 1.4");
+		Run("call UIHandler showPopup_LoudMusic\nslide VolumeSlider 0.1\nwait 1.4");
 		Assert.Equal(130, Score);
 		Run("wait 0.2");
 		Assert.Equal(230, Score);
 		Assert.False(Obj("LoudMusicPopup").activeSelf);
-		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 1.6");
+		Run("call UIHandler showPopup_LoudMusic\nslide VolumeSlider 0.9\nwait 1.6");
 		Assert.True(Obj("CaughtByPolicePopup").activeSelf);
 		Assert.StartsWith("Do Not\nplay loud music", Obj("Title").GetComponent<Text>().text);
 	}
@@ -117,7 +117,7 @@ public class CycleCarTests : GameTest
 	public void J27_FinishShowsWellDoneWithTheScoreAndNextLoadsFinalCar()
 	{
 		Ride();
-		Run("wait 12.5\ncall CycleSlowDownPopup callback_continue\nwait 9\ncall CycleSlowDownPopup callback_continue\nwait 7");
+		Run("wait 12.5\nclick ContinueButton\nwait 9\nclick ContinueButton\nwait 7");
 		Assert.True(Obj("WellDonePopup").activeSelf);
 		Assert.Equal("120", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
 		Assert.Equal("wellDoneOnGameCompletion_car", AudioHandler.Instance.audioSource_effects.lastPlayed.name);
@@ -148,12 +148,12 @@ public class CycleCarTests : GameTest
 	[Fact]
 	public void MusicSliderThresholdsAndOneAnswerPerShowing()
 	{
-		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.2\nwait 2\ncall VolumeSlider set_value 0.8\nwait 2");
+		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_LoudMusic\nslide VolumeSlider 0.2\nwait 2\nslide VolumeSlider 0.8\nwait 2");
 		Assert.True(Obj("LoudMusicPopup").activeSelf);
-		Run("call VolumeSlider set_value 0.1\ncall VolumeSlider set_value 0.9\nwait 2");
+		Run("slide VolumeSlider 0.1\nslide VolumeSlider 0.9\nwait 2");
 		Assert.Equal(100, Score);
 		Assert.False(Obj("LoudMusicPopup").activeSelf || Obj("CaughtByPolicePopup").activeSelf);
-		Run("call UIHandler showPopup_LoudMusic\ncall VolumeSlider set_value 0.9\nwait 2");
+		Run("call UIHandler showPopup_LoudMusic\nslide VolumeSlider 0.9\nwait 2");
 		Assert.True(Obj("CaughtByPolicePopup").activeSelf);
 	}
 

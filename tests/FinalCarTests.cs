@@ -11,8 +11,8 @@ public class FinalCarTests : GameTest
 	// Play, the quiz all right, the tutorial, Board, Continue: the car drives from z 0 (score 140).
 	static void Drive()
 	{
-		Run("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
-			"click Button_right_3\nclick Button_right_4\nwait 8\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue");
+		Run("load FinalCar\nwait 1\nclick PlayButton\nwait 1\nclick Button_right_1\nclick Button_right_2\n" +
+			"click Button_right_3\nclick Button_right_4\nwait 8\nclick BoardButton\nclick OfficeContinueButton");
 	}
 
 	// At the rule's hint, the brake held until the check gives the bonus.
@@ -28,20 +28,20 @@ public class FinalCarTests : GameTest
 	[Fact]
 	public void J28_QuizTutorialAndSeatBeltBeforeTheDrive()
 	{
-		Run("load FinalCar\nwait 1\ncall SplashScreen callback_play\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
+		Run("load FinalCar\nwait 1\nclick PlayButton\nwait 1\nclick Button_right_1\nclick Button_right_2\nclick Button_right_3\nclick Button_right_4");
 		Assert.Equal(40, Score);
 		Run("wait 2.1");
 		Assert.True(Obj("TutorialFinalCar").activeSelf);
 		Run("wait 5");
 		Assert.False(Obj("TutorialFinalCar").activeSelf);
 		Assert.Equal(120, HUD.Instance.total_game_time_remaining);
-		Run("call ReachOffice5MinPopup callback_continue\nwait 0.2");
+		Run("click OfficeContinueButton\nwait 0.2");
 		Assert.True(Obj("Wrong").activeSelf);
 		Run("wait 0.5");
 		Assert.True(Obj("Effect").activeSelf && !Obj("Popup").activeSelf);
 		Run("wait 1");
 		Assert.StartsWith("Always wear the\nseatbelt.", Obj("RuleText").GetComponent<Text>().text);
-		Run("click ContinueButton\ncall ReachOffice5MinPopup callback_boardBtn\ncall ReachOffice5MinPopup callback_continue\nwait 1");
+		Run("click ContinueButton\nclick BoardButton\nclick OfficeContinueButton\nwait 1");
 		Assert.Equal(140, Score);
 		Assert.True(Obj("BrakeButton").activeSelf && Obj("AcceleratorButton").activeSelf);
 		Assert.InRange(Z, 4.9f, 5.1f);

@@ -66,20 +66,20 @@ public class SharedJobsTests : GameTest
 	[Fact]
 	public void J4_TimerCountsDownStopsAndReloadsAtZero()
 	{
-		Run("load BoyWalk");
-		Run("call HUD startTimer 125");
-		Run("wait 1");
-		Assert.Equal("02:04", Text("TimerText"));
-		Run("wait 1");
-		Assert.Equal("02:03", Text("TimerText"));
-		Run("call HUD stopTimer");
-		Run("wait 2");
-		Assert.Equal("02:03", Text("TimerText"));
+		// BoyWithBall starts its 02:00 on its own; at zero it reloads, and there the park's well done stops it.
+		Run("load BoyWithBall");
 		var hud = Obj("HUD");
-		Run("call HUD startTimer 1");
-		Run("wait 1.1");
+		Run("wait 1");
+		Assert.Equal("01:59", Text("TimerText"));
+		Run("wait 1");
+		Assert.Equal("01:58", Text("TimerText"));
+		Run("wait 118.1");
 		Assert.True(hud == null);
-		Assert.Equal("BoyWalk", Scene());
+		Assert.Equal("BoyWithBall", Scene());
+		Run("wait 4.1", "click ParkButton", "wait 5.1");
+		Assert.Equal("01:51", Text("TimerText"));
+		Run("wait 2");
+		Assert.Equal("01:51", Text("TimerText"));
 	}
 
 	[Fact]
@@ -109,16 +109,16 @@ public class SharedJobsTests : GameTest
 	[Fact]
 	public void J6_ScoresArePerGameShownByTheHudAndKeptAcrossRuns()
 	{
-		Run("load CycleCar");
-		Run("wait 0.1");
-		Run("call ScoreManager addScore_game2 30");
-		Run("call ScoreManager reduceScore_game2 10");
-		Run("call ScoreManager addScore_game1 5");
-		Assert.Equal("20", Text("ScoreText"));
+		// The cycle quiz all right (+40, game 2), fast through the intersection (-10); the walk's points trigger (+100, game 1).
+		CycleCarTests.Ride();
+		Run("wait 12.5", "click ContinueButton");
+		Assert.Equal("30", Text("ScoreText"));
+		Run("load BoyWalk", "wait 0.1", "press UpArrow", "wait 2", "release UpArrow");
+		Assert.Equal("100", Text("ScoreText"));
 		Commands.Start(dataPath);
-		Assert.Equal(5, ScoreManager.Instance.getScore_game1());
-		Assert.Equal(20, ScoreManager.Instance.getScore_game2());
-		Run("call ScoreManager resetScores");
+		Assert.Equal(100, ScoreManager.Instance.getScore_game1());
+		Assert.Equal(30, ScoreManager.Instance.getScore_game2());
+		Run("load BoyWalk", "click PlayButton", "click NextButton", "wait 0.1");
 		Assert.Equal(0, ScoreManager.Instance.getScore_game2());
 	}
 
@@ -128,8 +128,10 @@ public class SharedJobsTests : GameTest
 		Run("load BoyWalk");
 		Run("wait 0.1");
 		Run("click AudioButton");
-		foreach (var effect in new[] { "playButtonSound", "playRightAnswers", "playWrongAnswers", "playLevelFail", "playWellDoneOnGameCompletion",
-			"playWellDoneAfterRules", "playWellDoneOnGameCompletion_car", "PlayCrashSound", "PlayBrakeSound" })
+		// Play and Next play the button sound, the ticks the answer sounds; the scripts play the others.
+		Run("click PlayButton", "click NextButton", "wait 0.1", "click Button_wrong_1", "click Button_right_1");
+		foreach (var effect in new[] { "playLevelFail", "playWellDoneOnGameCompletion", "playWellDoneAfterRules", "playWellDoneOnGameCompletion_car",
+			"PlayCrashSound", "PlayBrakeSound" })
 			Run("call AudioHandler " + effect);
 		Assert.Null(Fx.lastPlayed);
 		Run("click AudioButton");
@@ -173,18 +175,21 @@ public class SharedJobsTests : GameTest
 	[Fact]
 	public void Timer_NeitherCountsTwiceOnASecondStartNorRunsWhilePaused()
 	{
+		// A second tap on a right answer while the quiz closes runs the tutorial twice, so the start popup comes
+		// up again half a second after its Continue.
 		Run("load BoyWalk");
-		Run("call HUD startTimer 125");
+		WalkingGameTests.Quiz();
+		Run("wait 0.5", "click Button_right_1", "wait 5.6", "click ContinueButton");
 		Run("wait 0.5");
-		Run("call HUD startTimer 125");
+		Run("click ContinueButton");
 		Run("wait 1");
-		Assert.Equal("02:04", Text("TimerText"));
+		Assert.Equal("02:59", Text("TimerText"));
 		Run("click PauseButton");
 		Run("wait 3");
-		Assert.Equal("02:04", Text("TimerText"));
+		Assert.Equal("02:59", Text("TimerText"));
 		Run("click PauseButton");
 		Run("wait 1");
-		Assert.Equal("02:03", Text("TimerText"));
+		Assert.Equal("02:58", Text("TimerText"));
 	}
 
 	[Fact]

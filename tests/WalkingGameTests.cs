@@ -26,9 +26,9 @@ public class WalkingGameTests : GameTest
 		Assert.InRange(Boy.transform.position.z, z - 0.1f, z + 0.1f);
 	}
 
-	static void Quiz()
+	internal static void Quiz()
 	{
-		Run("call SplashScreen callback_play", "call TitleScreen callback_next", "wait 0.1");
+		Run("click PlayButton", "click NextButton", "wait 0.1");
 		for (int i = 1; i <= 4; i++)
 			Run("click Button_right_" + i);
 	}
@@ -56,14 +56,14 @@ public class WalkingGameTests : GameTest
 	{
 		Assert.Equal("03:00", Timer);
 		Assert.True(On("SplashScreen") && On("InGameController"));
-		Run("call SplashScreen callback_play");
+		Run("click PlayButton");
 		Assert.True(On("TitleScreen"));
-		Run("call TitleScreen callback_next", "wait 0.1", "click Button_right_1", "click Button_right_2", "click Button_right_3", "click Button_right_4");
+		Run("click NextButton", "wait 0.1", "click Button_right_1", "click Button_right_2", "click Button_right_3", "click Button_right_4");
 		Run("wait 2.1");
 		Assert.True(On("TutorialBoyWalk"));
 		Run("wait 4");
 		Assert.False(On("TutorialBoyWalk"));
-		Run("call Level1StartPopup callback_continue", "wait 1.02");
+		Run("click ContinueButton", "wait 1.02");
 		Assert.Equal("02:59", Timer);
 		Assert.True(On("ControllerPad"));
 	}
@@ -72,7 +72,7 @@ public class WalkingGameTests : GameTest
 	public void J10_FirstRightTicksScoreTenAndAllRightGoesOn()
 	{
 		PlayerPrefs.SetInt("score_game1", 50);
-		Run("call SplashScreen callback_play", "call TitleScreen callback_next", "wait 0.1");
+		Run("click PlayButton", "click NextButton", "wait 0.1");
 		Assert.Equal(0, Score);
 		var numbers = Enumerable.Range(1, 4).Select(i => GameObject.Find("Cell" + i).transform.Find("SerialNumber").GetComponent<Text>().text);
 		Assert.Equal("1234", string.Concat(numbers.OrderBy(n => n)));
@@ -95,7 +95,7 @@ public class WalkingGameTests : GameTest
 	public void J11_KeysAndHeldButtonsWalkTheBoy()
 	{
 		Quiz();
-		Run("wait 6.1", "call Level1StartPopup callback_continue");
+		Run("wait 6.1", "click ContinueButton");
 		Walk("UpArrow", 1);
 		At(5, 0);
 		Walk("UpArrow", 2);
@@ -153,7 +153,7 @@ public class WalkingGameTests : GameTest
 		Walk("LeftArrow", 2);
 		Walk("UpArrow", 1.4f);
 		Assert.True(On("SignalAheadPopup") && On("ContinueButton"));
-		Run("call SignalAheadPopup callback_continue");
+		Run("click ContinueButton");
 		At(20, 10);
 		Walk("UpArrow", 1);
 		Walk("RightArrow", 0.4f);
@@ -180,14 +180,14 @@ public class WalkingGameTests : GameTest
 		Assert.True(On("crossOnZebraCrossingPopup"));
 		Walk("UpArrow", 1);
 		At(25, 0);
-		Run("call crossOnZebraCrossingPopup callback_continue");
+		Run("click ContinueButton");
 		Assert.Equal(190, Score);
 		Walk("UpArrow", 2.8f);
 		Walk("LeftArrow", 0.4f);
 		Run("wait 0.6");
 		Assert.True(On("crossOnZebraCrossingPopup"));
 		At(39, 1);
-		Run("call crossOnZebraCrossingPopup callback_continue");
+		Run("click ContinueButton");
 		Assert.Equal(180, Score);
 		Walk("RightArrow", 0.4f);
 		At(39, -1);
@@ -207,7 +207,7 @@ public class WalkingGameTests : GameTest
 	public void J17_TheFinishShowsWellDoneContinueWhichLoadsBoyWithBall()
 	{
 		Quiz();
-		Run("wait 6.1", "call Level1StartPopup callback_continue");
+		Run("wait 6.1", "click ContinueButton");
 		ToSouthSide();
 		Walk("UpArrow", 2);
 		Walk("LeftArrow", 2);
@@ -215,9 +215,10 @@ public class WalkingGameTests : GameTest
 		Assert.Equal("240", Label("WellDoneContinuePopup"));
 		Assert.False(On("InGameController"));
 		string left = Timer;
+		Assert.NotEqual("03:00", left);
 		Run("wait 2");
 		Assert.Equal(left, Timer);
-		Run("call WellDoneContinuePopup callback_continue", "wait 0.1");
+		Run("click ContinueButton", "wait 0.1");
 		Assert.Equal("BoyWithBall", SceneManager.GetActiveScene().name);
 		Assert.NotNull(Level1Controller.Instance);
 	}
@@ -225,7 +226,7 @@ public class WalkingGameTests : GameTest
 	[Fact]
 	public void J18_WellDoneShowsTheScoreWithItsSoundAndOptionsLeaves()
 	{
-		Run("load Car", "wait 0.1", "call HelpFatherFollowRulePopup callback_continue", "wait 4.2",
+		Run("load Car", "wait 0.1", "click ContinueButton", "wait 4.2",
 			"click BoardButton", "click ContinueButton", "wait 3.2", "click SlowButton");
 		Assert.Equal("200", Label("WellDonePopup"));
 		Assert.Equal(AudioHandler.Instance.wellDoneAfterRules, Sound);
