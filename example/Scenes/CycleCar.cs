@@ -5,8 +5,8 @@ using UnityEngine.UI;
 // second through the route's triggers: intersection notice (Id 1) z 40, intersection check z 50, points z 60,
 // zebra notice (Id 1) z 70, zebra check z 80, cycle-lane notice z 90, finish z 110. Popups that no trigger
 // shows come up by `call UIHandler showPopup_phoneCall` / `showPopup_LoudMusic` / `showPopup_CyclePuzzle` /
-// `showPopup_level3Start` / `ShowPopup KeepLeft`. Puzzle: bubbles Piece1..Piece9 (found first by name) and their same-named targets at
-// (100 n, 1200); `drag Piece3 300 1200` drops bubble 3 on its target.
+// `showPopup_level3Start` / `ShowPopup KeepLeft`. Puzzle: bubbles Piece1..Piece9 (found first by name) and their
+// same-named targets at (100 n, 1200); `drag Piece3 300 1200` drops bubble 3 on its target.
 static class CycleCarScene
 {
 	public static void Build()

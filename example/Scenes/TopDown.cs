@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // Scene 6: the top-down car game. The road runs up the y axis, its levels as the summaries name them: CITY LIMIT
-// (school, zebra, signal, phone, fog) to the first summary at 135; OLD BRIDGE (overtaking, an ambulance, a slow car,
+// (school, zebra, signal, phone, fog) to the first summary at 135; OLD BRIDGE (overtaking, an ambulance, a car ahead,
 // a soiled patch, the old bridge, night) to 345; HIGHWAY (at night: work ahead, a broken-down car, a yellow line;
 // then a night signal) to the last summary at 455 and the finish at 465. Lanes: x -1.72, -0.6, 0.6, 1.72.
 static class TopDownScene
@@ -396,9 +396,9 @@ static class TopDownScene
 		Zone("Fog", Rules.FoggyRoad, 118);
 		Zone("Summery1", Rules.Summery, 135, false, 1);
 
-		// Level 2: the old bridge road: overtaking, an ambulance, a slow car, a soiled patch, the old bridge, then night.
-		// The ambulance's spawn (153), its and the slow car's restart point (166.5) and the slow car's end (278) are
-		// fixed in the scripts.
+		// Level 2: the old bridge road: overtaking, an ambulance, a car ahead, a soiled patch, the old bridge, then night.
+		// The scripts fix where the ambulance starts (153), where a break with it or with HighwayCar restarts (166.5)
+		// and where HighwayCar leaves the road (278), so these two stay on this level's stretch.
 		Zone("Overtake", Rules.OvertakeSlowObject, 145, true);
 		Car("SlowCar", Rules.OvertakeSlowObject, 0, -0.6f, 150, 0, false, true);
 		Zone("OvertakeEnd", Rules.OvertakeSlowObject, 152);
