@@ -61,7 +61,7 @@ public static class Commands
 				Host.PointerUp(target);
 				return "";
 			case "drag":
-				Host.Drag(target, new Vector2(float.Parse(words[2]), float.Parse(words[3])));
+				Host.Drag(target, Enumerable.Range(0, (words.Length - 2) / 2).Select(i => new Vector2(float.Parse(words[2 + 2 * i]), float.Parse(words[3 + 2 * i]))).ToArray());
 				return "";
 			case "swipe":
 				Swipe(new Vector2(float.Parse(words[1]), float.Parse(words[2])), new Vector2(float.Parse(words[3]), float.Parse(words[4])));

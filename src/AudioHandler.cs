@@ -109,8 +109,7 @@ public class AudioHandler : MonoBehaviour
 		{
             if (HUD.Instance != null && !HUD.Instance.isMuted)
                 audioSource_effects.PlayOneShot(rightAnswer);
-                // In the top-down HUD this checks the music mute, not the effects mute.
-                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.BgMuted)
+                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.SfxMuted)
                 audioSource_effects.PlayOneShot(rightAnswer);
 
             
@@ -122,7 +121,7 @@ public class AudioHandler : MonoBehaviour
         
                 if (HUD.Instance != null && !HUD.Instance.isMuted)
                     audioSource_effects.PlayOneShot(wrongAnswer);
-                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.BgMuted)
+                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.SfxMuted)
             audioSource_effects.PlayOneShot(wrongAnswer);
 
 		}
@@ -140,7 +139,7 @@ public class AudioHandler : MonoBehaviour
 		{
                 if (HUD.Instance != null && !HUD.Instance.isMuted)
                     audioSource_effects.PlayOneShot(wellDoneOnGameCompletion);
-                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.BgMuted)
+                if (TopDownHUDControler.Instance != null && !TopDownHUDControler.Instance.SfxMuted)
                     audioSource_effects.PlayOneShot(wellDoneOnGameCompletion);
               
 

@@ -182,7 +182,7 @@ public class CycleRuleScreen : MonoBehaviour {
 
         // Each right answer is removed from totalAnswersDone only once, so this becomes true once;
         // the 2 s delay lets the last effect play.
-        if (totalAnswersDone.Count <= 0)
+        if (totalAnswersDone.Count <= 0 && !IsInvoking("gotoGame"))
         {
 
             Invoke("gotoGame", 2);

@@ -182,8 +182,8 @@ public class FinalCarLevelController : MonoBehaviour {
             Car.StartMoving();
         }
 
-        // Advancing to the next rule and the bonus only happen before the last rule; after the
-        // last one the level ends.
+        // Each rule followed gives the bonus. Advancing to the next rule only happens before the
+        // last rule; after the last one the level ends.
         if (currentRuleIndex < RuleList.Count - 1)
         {
             currentRule = RuleList[currentRuleIndex + 1];
@@ -191,6 +191,7 @@ public class FinalCarLevelController : MonoBehaviour {
         }
         else
         {
+            ScoreManager.Instance.addScore_game3(bonus);
             StartCoroutine(ShowWellDone());
         }
             

@@ -33,10 +33,11 @@ public class HeadLightPopup : MonoBehaviour
         {
             mainPopup.SetActive(true);
             TopDownUIController.Instance.ShowSeatBeltOnSpeedo(false);
-            StartCoroutine(BlinkIcon());
             // Set before the blink coroutine's first check passes; the coroutine stops as soon as
             // the headlight is turned on.
             isHeadLightOn = false;
+            StartCoroutine(BlinkIcon());
+            headLightOff.SetActive(true);
             if (headLightOn != null)
             {
                 headLightOn.SetActive(false);

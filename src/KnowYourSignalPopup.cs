@@ -41,17 +41,16 @@ public class KnowYourSignalPopup : MonoBehaviour
     {
         AudioHandler.Instance.playButtonSound();
 
-        // Puts the player back before the penalty and releases the popup lock, so play resumes
-        // from a reset state.
+        // Clears the flag so that later popups can show again and the reset's step is taken.
+        UIHandler.Instance.PopupShown = false;
+
+        // Puts the player back before the penalty, so play resumes from a reset state.
         SimpleIsoObjectController.Instance.ResetPlayer();
 
         if (Level1Controller.Instance!=null)
         {
             Level1Controller.Instance.ApplyPenalty();
         }
-
-        // Clears the flag so that later popups can show again.
-        UIHandler.Instance.PopupShown = false;
 
         gameObject.SetActive(false);
     }

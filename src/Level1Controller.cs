@@ -15,7 +15,9 @@ public class Level1Controller : MonoBehaviour {
     void Awake()
     {
         // Kept across scene loads, so Instance still points here after OnWellDoneContinue loads
-        // the next scene.
+        // the next scene; one that comes back to this scene gives way to the scene's own.
+        if (Instance != null)
+            Destroy(Instance.gameObject);
         DontDestroyOnLoad(this);
         Instance = this;
     }

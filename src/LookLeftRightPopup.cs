@@ -39,16 +39,15 @@ public class LookLeftRightPopup : MonoBehaviour
     {
         AudioHandler.Instance.playButtonSound();
 
-        // Resets the player, applies the penalty in level 1 and unlocks popups before the popup
-        // hides itself.
+        // Unlocks popups (so the reset's step is taken), resets the player and applies the
+        // penalty in level 1 before the popup hides itself.
+        UIHandler.Instance.PopupShown = false;
         SimpleIsoObjectController.Instance.ResetPlayer();
 
         if (Level1Controller.Instance != null)
         {
             Level1Controller.Instance.ApplyPenalty();
         }
-
-        UIHandler.Instance.PopupShown = false;
 
         gameObject.SetActive(false);
     }

@@ -29,6 +29,8 @@ public class PinchZoom : MonoBehaviour {
 			float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 
 			Camera.main.orthographicSize += deltaMagnitudeDiff * orthoZoomSpeed;
+			// Zooming in stops short of zero, so the view never vanishes or turns over.
+			Camera.main.orthographicSize = Mathf.Max(Camera.main.orthographicSize, 0.1f);
 				
 		}
 	}

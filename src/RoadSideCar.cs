@@ -30,9 +30,8 @@ public class RoadSideCar : MonoBehaviour
                 isoTransform.Position = new Vector3(startPos.x,0,Mathf.Lerp(startPos.z, endPos.z -3, time * speed));
             } 
 
-            // Lerp clamps t at 1, so after 2 seconds (1 / 0.5) the position equals the end exactly
-            // and this equality holds.
-            if (isMovingX && isoTransform.Position.x == endPos.x + 3 || !isMovingX && isoTransform.Position.z == endPos.z - 3) {
+            // Lerp clamps t at 1, so after 2 seconds (1 / 0.5) the car stands at the end.
+            if (time * speed >= 1) {
                 isMoving = false;
                 // Reaching the end raises the same event as a hit.
                 OnHitPlayer?.Invoke();

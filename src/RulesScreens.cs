@@ -149,9 +149,9 @@ public class RulesScreens : MonoBehaviour {
 				
 		}
 
-		// Fires on every right tick once the list is empty, so repeated taps within the 2 s wait
-		// schedule gotoGame more than once.
-		if (totalAnswersDone.Count <=0) {
+		// Fires once the list is empty; repeated taps within the 2 s wait find gotoGame already
+		// scheduled.
+		if (totalAnswersDone.Count <=0 && !IsInvoking("gotoGame")) {
 			Invoke("gotoGame", 2.0f);
 		}
 

@@ -186,17 +186,14 @@ public class TopDownCarTutorialScreen : MonoBehaviour {
 
 	public void ShowArrowScreen(bool flag)
 	{
-		// After the first shown call, later calls only keep the flag; calling with false before
-		// that hides the arrow screen without setting the flag.
-		if (!isArrowShown) {
+		// After the first shown call, later shown calls only keep the flag; a call with false
+		// hides the arrow screen and clears the flag.
+		if (!isArrowShown || !flag) {
 			TutorialScreen.SetActive (false);
 			ArrowScreen.SetActive (flag);
 			TopDownHUDControler.Instance.ShowMobileButton (true);
 		}
-		if (flag)
-		{
-			isArrowShown = true;
-		}
+		isArrowShown = flag;
 	}
 
 	public void OpenUrl() {

@@ -141,6 +141,7 @@ public class TopDownHUDControler : MonoBehaviour
         ScoreAnimText.transform.localScale = FromAnim.localScale;
         ScoreAnimText.transform.localPosition = FromAnim.localPosition;
         canvasGrp.alpha = 1;
+        canFade = false;
         ScoreAnimText.text = s;
         // Only a '+' picks green, so "0" or "-50" show red.
         ScoreAnimText.color = (s.Contains("+")) ? Color.green : Color.red;
@@ -172,7 +173,8 @@ public class TopDownHUDControler : MonoBehaviour
         {
             canvasGrp.alpha -= Time.deltaTime;
         }
-        // Q and W fire sample gain and loss popups.
+#if UNITY_EDITOR
+        // Q and W fire sample gain and loss popups, in the editor only.
         if (Input.GetKeyDown(KeyCode.Q))
         {
             PlayScoreAnimation("+50");
@@ -181,6 +183,7 @@ public class TopDownHUDControler : MonoBehaviour
         {
             PlayScoreAnimation("-50");
         }
+#endif
     }
 
     /// <summary>

@@ -102,4 +102,11 @@ public class UIDragger : MonoBehaviour, IBeginDragHandler, IEndDragHandler, IDra
         }else
             isProperMatch = false;
     }
+
+    // Leaving the matching target ends the match, so a drop away from it fails.
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.name == transform.name)
+            isProperMatch = false;
+    }
 }

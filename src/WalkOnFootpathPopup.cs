@@ -35,13 +35,14 @@ public class WalkOnFootpathPopup : MonoBehaviour {
 	public void callback_continue()
 	{
 		AudioHandler.Instance.playButtonSound ();
+		// Clears the flag that UIHandler.show_CrossMark set before this popup opened, so the
+		// reset's step is taken.
+		UIHandler.Instance.PopupShown = false;
 		UltimateIsometricToolkit.controller.SimpleIsoObjectController.Instance.ResetPlayer ();
 
         if (Level1Controller.Instance != null) {
             Level1Controller.Instance.ApplyPenalty();
         }
-		// Clears the flag that UIHandler.show_CrossMark set before this popup opened.
-		UIHandler.Instance.PopupShown = false;
         gameObject.SetActive(false);
     }
 

@@ -105,6 +105,8 @@ public class CycleCarTests : GameTest
 		Run("load CycleCar\nwait 1\ncall UIHandler showPopup_CyclePuzzle\nwait 0.1");
 		bool completed = false;
 		CyclePuzzle.Instance.PuzzleGameCompleted += () => completed = true;
+		Run("drag Piece1 100 1200 100 800");
+		Assert.False(Target(1).enabled);
 		Run("drag Piece1 100 1200");
 		Assert.True(Target(1).enabled);
 		for (int n = 2; n <= 9; n++)

@@ -96,7 +96,7 @@ public class FinalCarTests : GameTest
 		Until(() => Obj("HintLoudMusic").activeSelf);
 		Run("click MusicNoButton");
 		Until(() => Obj("WellDonePopup").activeSelf);
-		Assert.Equal("630", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
+		Assert.Equal("730", Obj("WellDonePopup").transform.Find("ScoreText").GetComponent<Text>().text);
 		int time = HUD.Instance.total_game_time_remaining;
 		float z = Z;
 		Run("wait 2");

@@ -173,15 +173,12 @@ public class SharedJobsTests : GameTest
 	}
 
 	[Fact]
-	public void Timer_NeitherCountsTwiceOnASecondStartNorRunsWhilePaused()
+	public void Timer_CountsOnceASecondAfterADoubleTapAndNotWhilePaused()
 	{
-		// A second tap on a right answer while the quiz closes runs the tutorial twice, so the start popup comes
-		// up again half a second after its Continue.
+		// A second tap on a right answer while the quiz closes starts the level once.
 		Run("load BoyWalk");
 		WalkingGameTests.Quiz();
 		Run("wait 0.5", "click Button_right_1", "wait 5.6", "click ContinueButton");
-		Run("wait 0.5");
-		Run("click ContinueButton");
 		Run("wait 1");
 		Assert.Equal("02:59", Text("TimerText"));
 		Run("click PauseButton");

@@ -43,6 +43,8 @@ public class SmallBehaviourTests : GameTest
 		float size = Camera.main.orthographicSize;
 		Run("pinch 100");
 		Assert.Equal(size + 5, Camera.main.orthographicSize, 3);
+		Run("pinch -400");
+		Assert.True(Camera.main.orthographicSize > 0);
 
 		Run("click PlayButton", "click NextButton", "wait 0.1", "click Button_right_1", "click Button_right_2", "click Button_right_3", "click Button_right_4", "wait 2.1");
 		var tutorial = GameObject.Find("TutorialBoyWalk").GetComponent<KidTutorial>();

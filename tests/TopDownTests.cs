@@ -248,6 +248,8 @@ public class TopDownTests : GameTest
 		Assert.Equal(1000, Scores.Score);
 		Run("click HeadLightNextButton");
 		Assert.False(On("HeadLightPopup"));
+		Run("call TopDownUIController ShowHeadLightScreen");
+		Assert.True(On("HeadLightOff") && !On("HeadLightOn"));
 	}
 
 	[Fact]
@@ -260,6 +262,12 @@ public class TopDownTests : GameTest
 		Assert.Equal(Color.green, hud.ScoreAnimText.color);
 		Run("wait 3");
 		Assert.True(hud.ScoreAnimText.GetComponent<CanvasGroup>().alpha <= 0);
+		// The next one waits for its own scaling before it fades; Q is no score key.
+		Drive(100);
+		Run("wait 0.5", "press Q", "wait 0.1", "release Q");
+		Assert.Equal(1f, hud.ScoreAnimText.GetComponent<CanvasGroup>().alpha);
+		Assert.Equal("-50", hud.ScoreAnimText.text);
+		Run("click OkButton");
 		Run("click PauseButton");
 		Assert.True(On("TopDownPauseController"));
 		Assert.Equal(0f, Time.timeScale);

@@ -146,6 +146,11 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)owner && (name == null || i.name == name));
 		}
 
+		internal static bool IsInvoking(MonoBehaviour owner, string name)
+		{
+			return invokes.Exists(i => i.owner == (object)owner && i.name == name);
+		}
+
 		// ---- destroy ----
 		internal static void Destroy(Object obj, float delay)
 		{

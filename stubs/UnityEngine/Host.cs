@@ -80,13 +80,18 @@ namespace UnityEngine
 		public static void PointerDown(GameObject go) { foreach (var h in go.GetComponents<IPointerDownHandler>()) Send(() => h.OnPointerDown(new PointerEventData())); }
 		public static void PointerUp(GameObject go) { foreach (var h in go.GetComponents<IPointerUpHandler>()) Send(() => h.OnPointerUp(new PointerEventData())); }
 
-		public static void Drag(GameObject go, Vector2 screenPoint)
+		// Drags through each point in turn, a frame at each, and drops at the last.
+		public static void Drag(GameObject go, params Vector2[] screenPoints)
 		{
-			var data = new PointerEventData { position = screenPoint };
+			var data = new PointerEventData { position = screenPoints[0] };
 			foreach (var h in go.GetComponents<IBeginDragHandler>()) Send(() => h.OnBeginDrag(data));
-			SetMouse(screenPoint);
-			foreach (var h in go.GetComponents<IDragHandler>()) Send(() => h.OnDrag(data));
-			Step();
+			foreach (var point in screenPoints)
+			{
+				data.position = point;
+				SetMouse(point);
+				foreach (var h in go.GetComponents<IDragHandler>()) Send(() => h.OnDrag(data));
+				Step();
+			}
 			foreach (var h in go.GetComponents<IEndDragHandler>()) Send(() => h.OnEndDrag(data));
 			Step();
 		}
