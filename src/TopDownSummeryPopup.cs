@@ -127,25 +127,25 @@ public class TopDownSummeryPopup : MonoBehaviour
     /// </summary>
     void UpdateFinalSummery ()
     {
-        CQ1.text = string.Empty + TopDownUIController.Instance.McqScreen1.CorrectCount;
-        CQ2.text = string.Empty + TopDownUIController.Instance.McqScreen2.CorrectCount;
-        CQ3.text = string.Empty + TopDownUIController.Instance.McqScreen3.CorrectCount;
-        WQ1.text = string.Empty + TopDownUIController.Instance.McqScreen1.WrongCount;
-        WQ2.text = string.Empty + TopDownUIController.Instance.McqScreen2.WrongCount;
-        WQ3.text = string.Empty + TopDownUIController.Instance.McqScreen3.WrongCount;
-        SQ1.text = string.Empty + TopDownUIController.Instance.McqScreen1.Score;
-        SQ2.text = string.Empty + TopDownUIController.Instance.McqScreen2.Score;
-        SQ3.text = string.Empty + TopDownUIController.Instance.McqScreen3.Score;
+        CQ1.text = TopDownUIController.Instance.McqScreen1.CorrectCount.ToString();
+        CQ2.text = TopDownUIController.Instance.McqScreen2.CorrectCount.ToString();
+        CQ3.text = TopDownUIController.Instance.McqScreen3.CorrectCount.ToString();
+        WQ1.text = TopDownUIController.Instance.McqScreen1.WrongCount.ToString();
+        WQ2.text = TopDownUIController.Instance.McqScreen2.WrongCount.ToString();
+        WQ3.text = TopDownUIController.Instance.McqScreen3.WrongCount.ToString();
+        SQ1.text = TopDownUIController.Instance.McqScreen1.Score.ToString();
+        SQ2.text = TopDownUIController.Instance.McqScreen2.Score.ToString();
+        SQ3.text = TopDownUIController.Instance.McqScreen3.Score.ToString();
 
-        CH1.text = string.Empty + TopDownScoreManager.Instance.RightHurdleCount1;
-        CH2.text = string.Empty + TopDownScoreManager.Instance.RightHurdleCount2;
-        CH3.text = string.Empty + TopDownScoreManager.Instance.RightHurdleCount3;
-        WH1.text = string.Empty + TopDownScoreManager.Instance.WrongHurdleCount1;
-        WH2.text = string.Empty + TopDownScoreManager.Instance.WrongHurdleCount2;
-        WH3.text = string.Empty + TopDownScoreManager.Instance.WrongHurdleCount3;
-        SH1.text = string.Empty + TopDownScoreManager.Instance.HurdleScore1;
-        SH2.text = string.Empty + TopDownScoreManager.Instance.HurdleScore2;
-        SH3.text = string.Empty + TopDownScoreManager.Instance.HurdleScore3;
+        CH1.text = TopDownScoreManager.Instance.RightHurdleCount1.ToString();
+        CH2.text = TopDownScoreManager.Instance.RightHurdleCount2.ToString();
+        CH3.text = TopDownScoreManager.Instance.RightHurdleCount3.ToString();
+        WH1.text = TopDownScoreManager.Instance.WrongHurdleCount1.ToString();
+        WH2.text = TopDownScoreManager.Instance.WrongHurdleCount2.ToString();
+        WH3.text = TopDownScoreManager.Instance.WrongHurdleCount3.ToString();
+        SH1.text = TopDownScoreManager.Instance.HurdleScore1.ToString();
+        SH2.text = TopDownScoreManager.Instance.HurdleScore2.ToString();
+        SH3.text = TopDownScoreManager.Instance.HurdleScore3.ToString();
 
         // The final figure is built from the per-screen and per-level values, not from McqTotal
         // and ObstacleTotal. Penalised levels pull it down, because HurdleScore values can be
