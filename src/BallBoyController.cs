@@ -11,7 +11,7 @@ public class BallBoyController : MonoBehaviour
     public event Action OnCarTriggered;
     public event Action OnBoyRichedRoad;
 
-    Assets.UltimateIsometricToolkit.Scripts.Core.IsoTransform isoTransform;
+    IsoTransform isoTransform;
 
     SpriteRenderer renderer;
 
@@ -43,7 +43,7 @@ public class BallBoyController : MonoBehaviour
 
     void Awake()
     {
-        isoTransform = gameObject.GetComponent<Assets.UltimateIsometricToolkit.Scripts.Core.IsoTransform>();
+        isoTransform = gameObject.GetComponent<IsoTransform>();
         renderer = gameObject.GetComponent<SpriteRenderer>();
         animator = gameObject.GetComponent<Animator>();
     }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class BallBoyLevelConroller : MonoBehaviour
 {
     public BallBoyController BallBoy;
-    public Assets.UltimateIsometricToolkit.Scripts.Core.IsoTransform Ball;
+    public IsoTransform Ball;
     public PlayerCarController Car;
 
     bool chooseAreaShown;

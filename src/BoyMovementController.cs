@@ -8,13 +8,13 @@ public class BoyMovementController : MonoBehaviour {
 	public Sprite SeatingInCar;
 	public Vector3 currentPosition;
 
-    Assets.UltimateIsometricToolkit.Scripts.Core.IsoTransform isoTransform;
+    IsoTransform isoTransform;
 
     float CarPoint = 59.5f, StartPoint = 55.5f;
 
     void Awake()
     {
-        isoTransform = gameObject.GetComponent<Assets.UltimateIsometricToolkit.Scripts.Core.IsoTransform>();
+        isoTransform = gameObject.GetComponent<IsoTransform>();
         renderer = gameObject.GetComponent<SpriteRenderer>();
         animator = gameObject.GetComponent<Animator>();
     }
@@ -24,7 +24,7 @@ public class BoyMovementController : MonoBehaviour {
     /// </summary>
     public void MoveToCar()
     {
-		isoTransform.Translate(Vector3.right*1f * Time.deltaTime);
+		isoTransform.Translate(Vector3.right * Time.deltaTime);
 		currentPosition = isoTransform.Position;
     }
 

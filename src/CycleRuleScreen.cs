@@ -107,7 +107,7 @@ public class CycleRuleScreen : MonoBehaviour {
 
             rulesToFollowText.gameObject.SetActive(true);
             Destroy(tempBg);
-            iTween.ScaleTo(rulesToFollowText.gameObject, iTween.Hash("scale", Vector3.one * 1, "easetype", iTween.EaseType.easeOutBounce, "time", 1, "oncomplete", new System.Action(() =>
+            iTween.ScaleTo(rulesToFollowText.gameObject, iTween.Hash("scale", Vector3.one, "easetype", iTween.EaseType.easeOutBounce, "time", 1, "oncomplete", new System.Action(() =>
             {
 
                 iTween.MoveTo(rulesToFollowText.gameObject, iTween.Hash("position", rulesToFollowTextPos, "easetype", iTween.EaseType.spring, "time", 0.5));
@@ -142,7 +142,7 @@ public class CycleRuleScreen : MonoBehaviour {
     {
         // Parented under the canvas object so the RectTransform position applies, and destroyed
         // after 2 s.
-        GameObject e = Instantiate(clickEffect, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject e = Instantiate(clickEffect, Vector3.zero, Quaternion.identity);
         e.transform.parent = parent.transform;
         e.GetComponent<RectTransform>().position = pos;
         Destroy(e, 2);

@@ -83,7 +83,7 @@ public class RulesScreens : MonoBehaviour {
 			rulesToFollowText.gameObject.SetActive(true);
 			// Remove the temp scrunched up paper bg
 			Destroy(tempBg);
-			iTween.ScaleTo(rulesToFollowText.gameObject, iTween.Hash("scale", Vector3.one * 1f, "easetype", iTween.EaseType.easeOutBounce, "time", 1 , "oncomplete", (Action)(() => {
+			iTween.ScaleTo(rulesToFollowText.gameObject, iTween.Hash("scale", Vector3.one, "easetype", iTween.EaseType.easeOutBounce, "time", 1 , "oncomplete", (Action)(() => {
 
 				iTween.MoveTo(rulesToFollowText.gameObject, iTween.Hash("position", rulesToFollowTextPos, "easetype", iTween.EaseType.spring, "time", 0.5f));
 
@@ -110,7 +110,7 @@ public class RulesScreens : MonoBehaviour {
 	}
 
 	void createParticleEffect(Vector3 pos){
-		GameObject go = (GameObject)Instantiate (clickEffect, Vector3.zero, Quaternion.identity);
+		GameObject go = Instantiate (clickEffect, Vector3.zero, Quaternion.identity);
 		go.transform.parent = parent.transform;
 		go.GetComponent<RectTransform> ().position = pos;
 		Destroy (go, 2.0f);

@@ -46,7 +46,7 @@ public class TopDownCarLevelController : MonoBehaviour
 	{
 		// True when width/height > 0.7. For example, 768×1024 gives 0.75 (true), while 1080×1920
 		// gives 0.5625 (false).
-		Ipad = ((float)Screen.width / (float)Screen.height) > 0.7f;
+		Ipad = (float)Screen.width / Screen.height > 0.7f;
 	}
 
 	public void StartLevel()

@@ -34,7 +34,7 @@ public class TopDownHUDControler : MonoBehaviour
 
     void Awake()
     {
-        TopDownHUDControler.Instance = this;
+        Instance = this;
         PauseButton.onClick.AddListener(OnPauseClicked);
         SettingButton.onClick.AddListener(OnSettingClicked);
         BgSoundButton.onClick.AddListener(OnBgSoundClicked);
@@ -91,8 +91,7 @@ public class TopDownHUDControler : MonoBehaviour
     private void OnSettingClicked()
     {
         // activeInHierarchy reads false under an inactive parent, which makes this open the panel.
-        bool flag = SoundGrp.gameObject.activeInHierarchy;
-        ShowSoundButtons(!flag);
+        ShowSoundButtons(!SoundGrp.activeInHierarchy);
     }
 
     private void ShowSoundButtons(bool flag)

@@ -435,7 +435,7 @@ public class TopDownRuleController : MonoBehaviour
                     break;
                 case Rules.Summery:
                     // Arg is truncated to an int to pick which summary to show.
-                    TopDownUIController.Instance.ShowSummery(((int)Arg));
+                    TopDownUIController.Instance.ShowSummery((int)Arg);
                     this.gameObject.SetActive(false);
                     break;
                 default:

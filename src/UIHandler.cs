@@ -361,7 +361,7 @@ public class UIHandler : MonoBehaviour
     public void ShowNotification(string s)
     {
         NotificationText.text = s;
-        iTween.ScaleTo(NotificationText.gameObject.gameObject, iTween.Hash("scale", Vector3.one * 1, "easetype", iTween.EaseType.easeInExpo, "time", 1.5d, "oncomplete", (System.Action)OnTextScaleDone));
+        iTween.ScaleTo(NotificationText.gameObject, iTween.Hash("scale", Vector3.one, "easetype", iTween.EaseType.easeInExpo, "time", 1.5, "oncomplete", (System.Action)OnTextScaleDone));
     }
 
     public void ShowCarControlButton(bool flag)
@@ -406,6 +406,6 @@ public class UIHandler : MonoBehaviour
     void OnTextScaleDone()
     {
         Debug.Log("Scale Down");
-        iTween.ScaleTo(NotificationText.gameObject, iTween.Hash("scale", Vector3.zero, "easetype", iTween.EaseType.easeInExpo, "time", 1.5d));
+        iTween.ScaleTo(NotificationText.gameObject, iTween.Hash("scale", Vector3.zero, "easetype", iTween.EaseType.easeInExpo, "time", 1.5));
     }
 }
