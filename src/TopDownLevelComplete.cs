@@ -73,7 +73,7 @@ public class TopDownLevelComplete : MonoBehaviour
         leaderboardButton.SetActive(false);
         leaderboardButton.SetActive(true);
 
-        LeaderboardScript.Instance.reportScoreToLeaderboard(TopDownScoreManager.Instance.Score, "YOUR_LEADERBOARD_ID");
+        LeaderboardScript.Instance.reportScoreToLeaderboard(TopDownScoreManager.Instance.Score, LeaderboardScript.KEY_HIGHSCORE);
 
     }
 
