@@ -119,7 +119,7 @@ public class MCQPopup : MonoBehaviour
 
         mcqSet = textValue.Split('\n').ToList();
 
-        var arr = new List<int>();
+        var filledCards = new List<int>();
 
         // xml has extra '\n' at the end whose length is 0 
         if (string.IsNullOrEmpty(mcqSet[mcqSet.Count - 1]))
@@ -139,13 +139,13 @@ public class MCQPopup : MonoBehaviour
             {
                 index = UnityEngine.Random.Range(0, list_length);
             }
-            while (arr.Contains(index));
+            while (filledCards.Contains(index));
 
             var option = mcqSet[i].Split('/').ToList();
 
             McqList[index].UpdateText(option);
 
-            arr.Add(index);
+            filledCards.Add(index);
         }
     }
 

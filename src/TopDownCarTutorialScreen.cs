@@ -72,14 +72,14 @@ public class TopDownCarTutorialScreen : MonoBehaviour {
 		scrollRect.localPosition= Vector3.zero;
 		TitleScreen.SetActive (false);
 		TermsScreen.SetActive (true);
-		Invoke ("func", 0.1f);
+		Invoke ("ResetTextBox", 0.1f);
 
 	}
 	/// <summary>
 	/// Off-then-on on TextBoxReset 0.1 s later lets its layout rebuild after the scroll position
 	/// reset.
 	/// </summary>
-	void func(){
+	void ResetTextBox(){
 		TextBoxReset.SetActive (false);
 		TextBoxReset.SetActive (true);
 
